@@ -10,6 +10,7 @@ namespace OBTAFEN
     using System.IO;
     using System.Windows.Forms;
     using www.galvanix.com;
+    using Label = CRD.WinUI.Misc.Label;
 
     public class AddConfigForm : Form
     {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using OBTAFEN.Properties;
 using System.IO;
-using www.yunhao.com;
+using www.galvanix.com;
 using ControlExs;
 
 namespace OBTAFEN

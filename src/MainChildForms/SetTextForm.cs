@@ -7,7 +7,6 @@ using System.Media;
 using KangCtrl;
 
 using ControlExs;
-using LightControl;
 using OBTAFEN;
 
 namespace OBTAFEN.MainChildForms

@@ -8,7 +8,6 @@ using System.Media;
 using KangCtrl;
 
 using ControlExs;
-using LightControl;
 using OBTAFEN;
 
 namespace OBTAFEN.MainChildForms
