@@ -214,17 +214,17 @@ namespace OBTAFEN.MainChildForms
         }
 
         /// <summary>
-        /// Each remaining combo item is rewritten with its position as the new index; the deleted
-        /// item is still in the list at this point and is removed only afterwards.
+        /// The deleted item is removed from the combo first, then each remaining item is
+        /// rewritten with its position as the new index.
         /// </summary>
         public void UpdateCmdData(ComboBox cb)
         {
           string s = this._mycommandFrm.m_sSeltCogDir;
+           comboHook.Items.Remove(comboHook.SelectedItem.ToString());
           for (int i = 0; i < cb.Items.Count; i++)
           {           
              _myXml.modifyCmdData(i, FrmMain.FrmMy.liCurrentLan[82] + cb.Items[i].ToString(), s, 100);
           }
-           comboHook.Items.Remove(comboHook.SelectedItem.ToString());
            _mycommandFrm.panelCommandName.Controls.Clear();            
            _mycommandFrm.LoadCmd(_mycommandFrm.m_sSeltCogDir);
         }

@@ -552,7 +552,6 @@ namespace OBTAFEN.MainChildForms
 			// Runs before the entry is removed from the combo, because it needs the entry's name
 			// and its position in the list.
 			this.DeleteOpen(FrmMain.FrmMy.liCurrentLan[84] + this.comboOpen.SelectedItem.ToString(), this.comboOpen.SelectedIndex + 300);
-			this.comboOpen.Items.Remove(this.comboOpen.SelectedItem);
 			// Uses the current selection, so it must run while an item is still selected.
 			this.UpdateCmdData();
 			this.OpenFileDir.Text = string.Empty;

@@ -194,7 +194,7 @@ namespace OBTAFEN.MainChildForms
 
             for (int i = 0; i < this.comboText.Items.Count; i++)
             {
-                _myXml.modifyCmdData(i, FrmMain.FrmMy.liCurrentLan[82] + this.comboText.Items[i].ToString(), strCmdFile, 200);
+                _myXml.modifyCmdData(i, FrmMain.FrmMy.liCurrentLan[83] + this.comboText.Items[i].ToString(), strCmdFile, 200);
             }
 
 
@@ -223,7 +223,7 @@ namespace OBTAFEN.MainChildForms
             {
                 if (_mycommandFrm.commandData[j] >= index)
                 {
-                    if (_mycommandFrm.commandData[j] > 200)
+                    if (_mycommandFrm.commandData[j] > 200 && _mycommandFrm.commandData[j] < 300)
                     {
                         _mycommandFrm.commandData[j] -= 1;
                     }
