@@ -137,7 +137,11 @@ namespace OBTAFEN
         {
             try
             {
-                return new Bitmap(new MemoryStream(Convert.FromBase64String(iconText)));
+                using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(iconText)))
+                using (Bitmap icon = new Bitmap(stream))
+                {
+                    return new Bitmap(icon);
+                }
             }
             catch (Exception)
             {

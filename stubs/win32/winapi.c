@@ -29,6 +29,7 @@
  */
 
 #define _GNU_SOURCE
+#include <dlfcn.h>
 #include <errno.h>
 #include <fcntl.h>
 #include <pthread.h>
@@ -715,6 +716,19 @@ static int watcher_present;
 static dev_t watcher_dev;
 static ino_t watcher_ino;
 
+/*
+ * Mono unloads (dlclose) this library while it shuts down, and the watcher thread would then run
+ * unmapped code. RTLD_NODELETE keeps the library loaded until the process ends.
+ */
+static void pin_library(void)
+{
+    Dl_info info;
+    if (dladdr((void *)pin_library, &info) != 0 && info.dli_fname != NULL)
+    {
+        dlopen(info.dli_fname, RTLD_LAZY | RTLD_NOLOAD | RTLD_NODELETE);
+    }
+}
+
 /* Posts WM_DEVICECHANGE with event to every registered window. */
 static void notify_windows(WPARAM event)
 {
@@ -745,7 +759,7 @@ static void notify_windows(WPARAM event)
 static void *watcher_main(void *arg)
 {
     (void)arg;
-    for (;;)
+    while (!mono_runtime_is_shutting_down())
     {
         sleep_ms(100);
         struct stat st;
@@ -1109,6 +1123,7 @@ EXPORT HANDLE RegisterDeviceNotification(HWND recipient, const void *filter, DWO
     if (h != NULL && !watcher_started)
     {
         struct stat st;
+        pin_library();
         watcher_present = device_file_stat(&st);
         watcher_dev = watcher_present ? st.st_dev : 0;
         watcher_ino = watcher_present ? st.st_ino : 0;

@@ -1,0 +1,95 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ControlExs;
+using Xunit;
+
+namespace OBTAFEN.Tests
+{
+    /// <summary>
+    /// Adding, switching, editing and deleting profiles through the Command tab's own handlers.
+    /// </summary>
+    public class ProfileTests
+    {
+        internal static MouseEventArgs Left = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+
+        internal static AddConfigForm OpenAdd(CommandForm cmd, string name, string program)
+        {
+            AddConfigForm add = new AddConfigForm();
+            add._mycommandFrm = cmd;
+            add.Show();
+            Harness.Field<TextEx>(add, "textBoxConfigName").Text = name;
+            if (program != null)
+            {
+                // What btnOpen_Click does once the file dialog returns the program.
+                add.GetType().GetField("m_sAppPath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(add, program);
+                add.GetType().GetField("m_sAppName", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(add, Path.GetFileNameWithoutExtension(program));
+                Harness.Field<TextEx>(add, "textBoxConfigDir").Text = program;
+            }
+            return add;
+        }
+
+        [Fact]
+        public void ProfilesCanBeAddedSwitchedEditedAndDeleted()
+        {
+            FrmMain frm = Harness.Start();
+            CommandForm cmd = frm.commandFrm;
+            Harness.AnswerMessages(DialogResult.OK);
+            Harness.Click(OpenAdd(cmd, "Game", "/usr/bin/sleep"), "btnSure_Click");
+            Assert.Equal("Game", cmd.configOne.ToolTipText);
+            Assert.True(File.Exists(Path.Combine(frm.m_sXmlFolderDir, "Game.xml")));
+            Assert.Equal("Game", cmd.m_sSeltCogName);
+            cmd.ReveData(0, 0, "Left click", null);
+            cmd.SaveFile(CmdSaveType.CmdSave);
+
+            Harness.Call(cmd, "configIcon_MouseDown", Harness.Field<ImageButton>(cmd, "configZero"), Left);
+            Assert.Equal("Default", cmd.m_sSeltCogName);
+            Assert.Equal(2, cmd.commandData[0]);
+            Harness.Call(cmd, "configIcon_MouseDown", cmd.configOne, Left);
+            Assert.Equal(0, cmd.commandData[0]);
+            cmd.SaveFile(CmdSaveType.CmdSave);
+
+            Harness.Answer<EditConfigForm>(edit =>
+            {
+                Harness.Field<TextEx>(edit, "textBoxConfigName").Text = "Play";
+                Harness.Click(edit, "btnSure_Click");
+            });
+            Harness.Click(cmd, "ToolStripEditConfig_Click");
+            Assert.False(File.Exists(Path.Combine(frm.m_sXmlFolderDir, "Game.xml")));
+            Assert.Equal("Play", cmd.configOne.ToolTipText);
+            XmlRW xml = new XmlRW();
+            Assert.Equal("Play", xml.ReadDataBase(frm.m_sDataBaseFileDir));
+            Assert.Equal(new[] { "Default", "Play" }, xml.liConfigName);
+
+            Harness.Call(cmd, "configIcon_MouseDown", cmd.configOne, Left);
+            Harness.Click(cmd, "ToolStripDelConfig_Click");
+            Assert.False(File.Exists(Path.Combine(frm.m_sXmlFolderDir, "Play.xml")));
+            Assert.Equal("Default", xml.ReadDataBase(frm.m_sDataBaseFileDir));
+            Assert.Equal(new[] { "Default" }, xml.liConfigName);
+            Assert.Null(cmd.configOne.NormalImage);
+            Harness.Stop(frm);
+        }
+
+        [Fact]
+        public void AnEmptyNameANameInUseAndANinthProfileAreRefused()
+        {
+            FrmMain frm = Harness.Start();
+            CommandForm cmd = frm.commandFrm;
+            Harness.AnswerMessages(DialogResult.OK);
+            Harness.Click(OpenAdd(cmd, " ", "/usr/bin/sleep"), "btnSure_Click");
+            Harness.Click(OpenAdd(cmd, "Default", "/usr/bin/sleep"), "btnSure_Click");
+            XmlRW xml = new XmlRW();
+            for (int i = 2; i <= 8; i++)
+            {
+                xml.WriteMenu(frm.m_sDataBaseFileDir, "P" + i, "");
+            }
+            Harness.Click(OpenAdd(cmd, "Ninth", "/usr/bin/sleep"), "btnSure_Click");
+            string[] lan = frm.liCurrentLan.ToArray();
+            Assert.Equal(new[] { lan[133], lan[132], lan[131] }, Harness.Messages);
+            xml.ReadDataBase(frm.m_sDataBaseFileDir);
+            Assert.Equal(8, xml.ConfigFilesNum);
+            Assert.False(File.Exists(Path.Combine(frm.m_sXmlFolderDir, "Ninth.xml")));
+            Harness.Stop(frm);
+        }
+    }
+}
