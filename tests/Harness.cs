@@ -146,7 +146,9 @@ namespace OBTAFEN.Tests
                         answers.RemoveAt(index);
                     }
                     form.Tag = "answered";
-                    action(form);
+                    // Run after the tick returns, so the timer keeps answering dialogs that the
+                    // action itself opens.
+                    form.BeginInvoke(action, form);
                 }
             }
         }

@@ -20,12 +20,18 @@
  * product ids below is present. The bytes in that file are its input reports, 8 bytes each
  * (byte 0 report id, byte 1 button bits). Every handle opened on the device reads the file from
  * its start with its own offset; append to the file to press and release buttons. Deleting the
- * file unplugs the device: its handles fail from then on.
+ * file unplugs the device: its handles fail from then on. RegisterDeviceNotification starts a
+ * watcher thread that polls the file every 100 ms and posts WM_DEVICECHANGE with
+ * DBT_DEVICEARRIVAL or DBT_DEVICEREMOVECOMPLETE (logged as "DeviceChange") to the registered
+ * windows; a file deleted and created again between two polls counts as a removal and an arrival.
  *
  * PostMessage to a window of this process, and the WM_DEVICECHANGE notifications of the watcher
  * thread, go through Mono's WinForms queue: the internal static
  * System.Windows.Forms.XplatUI.PostMessage is called with the Mono embedding API. Inside the mono
- * process the embedding functions are already loaded, so nothing is linked for them.
+ * process the embedding functions are already loaded, so nothing is linked for them. Two Mono
+ * quirks are handled here: Mono unloads this library at shutdown while the watcher still runs
+ * (see pin_library), and its cross-thread message queue can reorder bursts of more than 10
+ * messages (see enlarge_post_queue).
  */
 
 #define _GNU_SOURCE
@@ -80,6 +86,17 @@ const char *mono_image_get_name(MonoImage *image);
 MonoClass *mono_class_from_name(MonoImage *image, const char *name_space, const char *name);
 MonoMethod *mono_class_get_method_from_name(MonoClass *klass, const char *name, int param_count);
 MonoObject *mono_runtime_invoke(MonoMethod *method, void *obj, void **params, MonoObject **exc);
+typedef struct _MonoClassField MonoClassField;
+typedef struct _MonoArray MonoArray;
+MonoThread *mono_thread_current(void);
+MonoClass *mono_object_get_class(MonoObject *obj);
+MonoClassField *mono_class_get_field_from_name(MonoClass *klass, const char *name);
+void mono_field_get_value(MonoObject *obj, MonoClassField *field, void *value);
+void mono_field_set_value(MonoObject *obj, MonoClassField *field, void *value);
+MonoArray *mono_array_new(MonoDomain *domain, MonoClass *eclass, uintptr_t n);
+uintptr_t mono_array_length(MonoArray *array);
+char *mono_array_addr_with_size(MonoArray *array, int size, uintptr_t idx);
+int32_t mono_array_element_size(MonoClass *ac);
 #endif
 
 #define EXPORT __attribute__((visibility("default")))
@@ -452,6 +469,98 @@ static int invoke_post_message(HWND hwnd, UINT msg, WPARAM wparam, LPARAM lparam
     MonoObject *exception = NULL;
     mono_runtime_invoke(method, NULL, args, &exception);
     return exception == NULL;
+}
+
+/*
+ * Mono 6.8 keeps the messages posted to a window from other threads in a ring buffer that starts
+ * with room for 10 and grows by copying the array as it lies (XEventQueue.XQueue.Grow), which
+ * reorders the waiting messages when the ring has wrapped. Called on the window's own thread, this
+ * copies the waiting messages in order into a buffer with room for POST_QUEUE_SIZE, so bursts of
+ * button and device messages keep their order.
+ */
+#define POST_QUEUE_SIZE 4096
+
+static MonoObject *get_object_field(MonoObject *obj, const char *name)
+{
+    MonoClassField *field = mono_class_get_field_from_name(mono_object_get_class(obj), name);
+    MonoObject *value = NULL;
+    if (field != NULL)
+    {
+        mono_field_get_value(obj, field, &value);
+    }
+    return value;
+}
+
+static void enlarge_post_queue(HWND hwnd)
+{
+    MonoImage *image = NULL;
+    MonoObject *exception = NULL;
+    mono_assembly_foreach(find_winforms_image, &image);
+    if (image == NULL)
+    {
+        return;
+    }
+    MonoClass *hwnd_class = mono_class_from_name(image, "System.Windows.Forms", "Hwnd");
+    MonoClass *event_class = mono_class_from_name(image, "System.Windows.Forms", "XEvent");
+    if (hwnd_class == NULL || event_class == NULL)
+    {
+        return;
+    }
+    MonoMethod *from_handle = mono_class_get_method_from_name(hwnd_class, "ObjectFromHandle", 1);
+    MonoMethod *get_queue = mono_class_get_method_from_name(hwnd_class, "get_Queue", 0);
+    if (from_handle == NULL || get_queue == NULL)
+    {
+        return;
+    }
+    intptr_t h = (intptr_t)hwnd;
+    void *args[1] = {&h};
+    MonoObject *window = mono_runtime_invoke(from_handle, NULL, args, &exception);
+    if (window == NULL || exception != NULL)
+    {
+        return;
+    }
+    MonoObject *queue = mono_runtime_invoke(get_queue, window, NULL, &exception);
+    if (queue == NULL || exception != NULL || get_object_field(queue, "thread") != (MonoObject *)mono_thread_current())
+    {
+        return;
+    }
+    MonoObject *ring = get_object_field(queue, "lqueue");
+    if (ring == NULL)
+    {
+        return;
+    }
+    MonoClass *ring_class = mono_object_get_class(ring);
+    MonoClassField *events_field = mono_class_get_field_from_name(ring_class, "xevents");
+    MonoClassField *head_field = mono_class_get_field_from_name(ring_class, "head");
+    MonoClassField *tail_field = mono_class_get_field_from_name(ring_class, "tail");
+    MonoClassField *size_field = mono_class_get_field_from_name(ring_class, "size");
+    if (events_field == NULL || head_field == NULL || tail_field == NULL || size_field == NULL)
+    {
+        return;
+    }
+    MonoArray *events = NULL;
+    int32_t head = 0;
+    int32_t size = 0;
+    mono_field_get_value(ring, events_field, &events);
+    mono_field_get_value(ring, head_field, &head);
+    mono_field_get_value(ring, size_field, &size);
+    uintptr_t capacity = events != NULL ? mono_array_length(events) : 0;
+    if (events == NULL || capacity >= POST_QUEUE_SIZE || size < 0 || (uintptr_t)size > capacity)
+    {
+        return;
+    }
+    MonoArray *larger = mono_array_new(mono_get_root_domain(), event_class, POST_QUEUE_SIZE);
+    int element = mono_array_element_size(mono_object_get_class((MonoObject *)larger));
+    for (int32_t i = 0; i < size; i++)
+    {
+        /* XEvent holds only numbers and pointers, no object references. */
+        memcpy(mono_array_addr_with_size(larger, element, i),
+               mono_array_addr_with_size(events, element, (uintptr_t)(head + i) % capacity), (size_t)element);
+    }
+    int32_t zero = 0;
+    mono_field_set_value(ring, events_field, larger);
+    mono_field_set_value(ring, head_field, &zero);
+    mono_field_set_value(ring, tail_field, &size);
 }
 
 /*
@@ -1137,6 +1246,11 @@ EXPORT HANDLE RegisterDeviceNotification(HWND recipient, const void *filter, DWO
     HANDLE result = h != NULL ? (HANDLE)h->value : NULL;
     log_line("RegisterDeviceNotification hwnd=%s type=%u flags=0x%x handle=%s", hstr(recipient, hb, sizeof hb), type,
              flags, hstr(result, nb, sizeof nb));
+    if (result != NULL && mono_domain_get() != NULL)
+    {
+        /* Called on the window's thread: make room for the messages the watcher and reader post. */
+        enlarge_post_queue(recipient);
+    }
     return result;
 }
 
