@@ -205,11 +205,11 @@ namespace OBTAFEN
         }
 
         /// <summary>
-        /// Opens an address or a file with the system's browser or default program.
+        /// Opens an address or a file in the browser.
         /// </summary>
         public void OPenIE(string target)
         {
-            Process.Start(target);
+            Process.Start("iexplore.exe", "\"" + target + "\"");
         }
 
         /// <summary>

@@ -31,6 +31,7 @@ namespace OBTAFEN.Tests
         {
             Environment.SetEnvironmentVariable("WINAPI_LOG", Log);
             Environment.SetEnvironmentVariable("HID_DEVICE_FILE", Device);
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(Dir, "host") + ":" + Environment.GetEnvironmentVariable("PATH"));
         }
 
         /// <summary>
