@@ -175,6 +175,11 @@ namespace OBTAFEN.Tests
             return method.Invoke(owner, args);
         }
 
+        public static object CallStatic(Type type, string name, params object[] args)
+        {
+            return type.GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(null, args);
+        }
+
         public static object Click(object owner, string handler)
         {
             return Call(owner, handler, owner, EventArgs.Empty);
