@@ -612,7 +612,7 @@ namespace OBTAFEN.MainChildForms
 			}
 			for (int i = 0; i < this._mycommandFrm.commandData.Length; i++)
 			{
-				if (this._mycommandFrm.commandData[i] >= index && this._mycommandFrm.commandData[i] < 300)
+				if (this._mycommandFrm.commandData[i] >= index && this._mycommandFrm.commandData[i] < 400)
 				{
 					this._mycommandFrm.commandData[i] = this._mycommandFrm.commandData[i] - 1;
 				}
