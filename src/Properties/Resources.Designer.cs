@@ -19,6 +19,8 @@ namespace OBTAFEN.Properties {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
+    // Each bitmap is handed out as a copy: under Mono a PictureBox does not draw a bitmap as it
+    // comes from the resource stream, while it draws a copy.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
@@ -63,672 +65,672 @@ namespace OBTAFEN.Properties {
         internal static System.Drawing.Bitmap AddConfig {
             get {
                 object obj = ResourceManager.GetObject("AddConfig", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap ApplyBtn {
             get {
                 object obj = ResourceManager.GetObject("ApplyBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap ApplyBtned {
             get {
                 object obj = ResourceManager.GetObject("ApplyBtned", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap ApplyBtning {
             get {
                 object obj = ResourceManager.GetObject("ApplyBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap BtnKey {
             get {
                 object obj = ResourceManager.GetObject("BtnKey", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap BtnKeying {
             get {
                 object obj = ResourceManager.GetObject("BtnKeying", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap BtnMid {
             get {
                 object obj = ResourceManager.GetObject("BtnMid", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap BtnMiding {
             get {
                 object obj = ResourceManager.GetObject("BtnMiding", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CBtn {
             get {
                 object obj = ResourceManager.GetObject("CBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CBtned {
             get {
                 object obj = ResourceManager.GetObject("CBtned", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CBtning {
             get {
                 object obj = ResourceManager.GetObject("CBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CancelBtn {
             get {
                 object obj = ResourceManager.GetObject("CancelBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CancelBtned {
             get {
                 object obj = ResourceManager.GetObject("CancelBtned", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CancelBtning {
             get {
                 object obj = ResourceManager.GetObject("CancelBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CloseDown {
             get {
                 object obj = ResourceManager.GetObject("CloseDown", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CloseHover {
             get {
                 object obj = ResourceManager.GetObject("CloseHover", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CloseNormal {
             get {
                 object obj = ResourceManager.GetObject("CloseNormal", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CofigIconBack {
             get {
                 object obj = ResourceManager.GetObject("CofigIconBack", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CommandBtn {
             get {
                 object obj = ResourceManager.GetObject("CommandBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CommandBtned {
             get {
                 object obj = ResourceManager.GetObject("CommandBtned", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CommandBtning {
             get {
                 object obj = ResourceManager.GetObject("CommandBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CommandEditForm {
             get {
                 object obj = ResourceManager.GetObject("CommandEditForm", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap CommandtabBack {
             get {
                 object obj = ResourceManager.GetObject("CommandtabBack", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap ConfigBtn {
             get {
                 object obj = ResourceManager.GetObject("ConfigBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap ConfigBtning {
             get {
                 object obj = ResourceManager.GetObject("ConfigBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap ConfigFormBtn2 {
             get {
                 object obj = ResourceManager.GetObject("ConfigFormBtn2", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap ConfigFormBtned2 {
             get {
                 object obj = ResourceManager.GetObject("ConfigFormBtned2", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap ConfigFormBtning2 {
             get {
                 object obj = ResourceManager.GetObject("ConfigFormBtning2", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap ConfigFormClose {
             get {
                 object obj = ResourceManager.GetObject("ConfigFormClose", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap ConfigFormClosed {
             get {
                 object obj = ResourceManager.GetObject("ConfigFormClosed", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap ConfigFormClosing {
             get {
                 object obj = ResourceManager.GetObject("ConfigFormClosing", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap DefaultBtn {
             get {
                 object obj = ResourceManager.GetObject("DefaultBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap DefaultBtnend {
             get {
                 object obj = ResourceManager.GetObject("DefaultBtnend", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap DefaultBtning {
             get {
                 object obj = ResourceManager.GetObject("DefaultBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap DelCommand {
             get {
                 object obj = ResourceManager.GetObject("DelCommand", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap DetailBtn {
             get {
                 object obj = ResourceManager.GetObject("DetailBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap DetailBtned {
             get {
                 object obj = ResourceManager.GetObject("DetailBtned", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap DetailBtning {
             get {
                 object obj = ResourceManager.GetObject("DetailBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap HelpBtn {
             get {
                 object obj = ResourceManager.GetObject("HelpBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap HelpBtned {
             get {
                 object obj = ResourceManager.GetObject("HelpBtned", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap HelpBtning {
             get {
                 object obj = ResourceManager.GetObject("HelpBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap HelptabBack {
             get {
                 object obj = ResourceManager.GetObject("HelptabBack", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap HookForm {
             get {
                 object obj = ResourceManager.GetObject("HookForm", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap LineMid {
             get {
                 object obj = ResourceManager.GetObject("LineMid", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap LineMiding {
             get {
                 object obj = ResourceManager.GetObject("LineMiding", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap LineOne {
             get {
                 object obj = ResourceManager.GetObject("LineOne", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap LineOneing {
             get {
                 object obj = ResourceManager.GetObject("LineOneing", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap LineTwo {
             get {
                 object obj = ResourceManager.GetObject("LineTwo", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap LineTwoing {
             get {
                 object obj = ResourceManager.GetObject("LineTwoing", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap LoadConfig {
             get {
                 object obj = ResourceManager.GetObject("LoadConfig", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap MainImg {
             get {
                 object obj = ResourceManager.GetObject("MainImg", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap MinDown {
             get {
                 object obj = ResourceManager.GetObject("MinDown", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap MinHover {
             get {
                 object obj = ResourceManager.GetObject("MinHover", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap MinNormal {
             get {
                 object obj = ResourceManager.GetObject("MinNormal", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap NewConfiging {
             get {
                 object obj = ResourceManager.GetObject("NewConfiging", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap NoFindUSB {
             get {
                 object obj = ResourceManager.GetObject("NoFindUSB", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap PutConfiging {
             get {
                 object obj = ResourceManager.GetObject("PutConfiging", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap PutinConfig {
             get {
                 object obj = ResourceManager.GetObject("PutinConfig", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap PutoutConfig {
             get {
                 object obj = ResourceManager.GetObject("PutoutConfig", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap RestoreBtn {
             get {
                 object obj = ResourceManager.GetObject("RestoreBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap RestoreBtned {
             get {
                 object obj = ResourceManager.GetObject("RestoreBtned", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap RestoreBtning {
             get {
                 object obj = ResourceManager.GetObject("RestoreBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap SetOpenForm {
             get {
                 object obj = ResourceManager.GetObject("SetOpenForm", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap SetupBtn {
             get {
                 object obj = ResourceManager.GetObject("SetupBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap SetupBtned {
             get {
                 object obj = ResourceManager.GetObject("SetupBtned", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap SetupBtning {
             get {
                 object obj = ResourceManager.GetObject("SetupBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap SureBtn {
             get {
                 object obj = ResourceManager.GetObject("SureBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap SureBtned {
             get {
                 object obj = ResourceManager.GetObject("SureBtned", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap SureBtning {
             get {
                 object obj = ResourceManager.GetObject("SureBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap UpdataBtn {
             get {
                 object obj = ResourceManager.GetObject("UpdataBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap UpdataBtned {
             get {
                 object obj = ResourceManager.GetObject("UpdataBtned", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap UpdataBtning {
             get {
                 object obj = ResourceManager.GetObject("UpdataBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btnExOther {
             get {
                 object obj = ResourceManager.GetObject("btnExOther", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btnExOtherHover {
             get {
                 object obj = ResourceManager.GetObject("btnExOtherHover", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btnfast {
             get {
                 object obj = ResourceManager.GetObject("btnfast", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btnfastHover {
             get {
                 object obj = ResourceManager.GetObject("btnfastHover", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btnhook {
             get {
                 object obj = ResourceManager.GetObject("btnhook", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btnhookHover {
             get {
                 object obj = ResourceManager.GetObject("btnhookHover", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btnhot {
             get {
                 object obj = ResourceManager.GetObject("btnhot", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btnhotHover {
             get {
                 object obj = ResourceManager.GetObject("btnhotHover", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btnmedia {
             get {
                 object obj = ResourceManager.GetObject("btnmedia", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btnmediaHover {
             get {
                 object obj = ResourceManager.GetObject("btnmediaHover", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btnmouse {
             get {
                 object obj = ResourceManager.GetObject("btnmouse", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btnmouseHover {
             get {
                 object obj = ResourceManager.GetObject("btnmouseHover", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btntext {
             get {
                 object obj = ResourceManager.GetObject("btntext", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap btntextHover {
             get {
                 object obj = ResourceManager.GetObject("btntextHover", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap okBtn {
             get {
                 object obj = ResourceManager.GetObject("okBtn", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap okBtned {
             get {
                 object obj = ResourceManager.GetObject("okBtned", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap okBtning {
             get {
                 object obj = ResourceManager.GetObject("okBtning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap smallExOther {
             get {
                 object obj = ResourceManager.GetObject("smallExOther", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap smallFast {
             get {
                 object obj = ResourceManager.GetObject("smallFast", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap smallHook {
             get {
                 object obj = ResourceManager.GetObject("smallHook", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap smallHot {
             get {
                 object obj = ResourceManager.GetObject("smallHot", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap smallMedia {
             get {
                 object obj = ResourceManager.GetObject("smallMedia", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap smallMouse {
             get {
                 object obj = ResourceManager.GetObject("smallMouse", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap smallText {
             get {
                 object obj = ResourceManager.GetObject("smallText", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
     }
