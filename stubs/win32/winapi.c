@@ -899,6 +899,25 @@ static void *watcher_main(void *arg)
     return NULL;
 }
 
+/* Frees a live entry of the given kind and logs the call as "name=handle"; fails when there is none. */
+static BOOL free_handle(const void *value, enum kind kind, const char *name)
+{
+    char hb[32];
+    pthread_mutex_lock(&table_lock);
+    struct handle *h = find_handle(value, kind);
+    if (h != NULL)
+    {
+        h->kind = KIND_FREE;
+    }
+    pthread_mutex_unlock(&table_lock);
+    log_line("%s=%s", name, hstr(value, hb, sizeof hb));
+    if (h == NULL)
+    {
+        errno = ERROR_INVALID_HANDLE;
+    }
+    return h != NULL;
+}
+
 /* ---- user32.dll: input and system settings -------------------------------------------- */
 
 /*
@@ -1189,20 +1208,7 @@ EXPORT HANDLE SetWindowsHookEx(int id_hook, HOOKPROC proc, HANDLE module, DWORD 
 
 EXPORT BOOL UnhookWindowsHookEx(HANDLE hook)
 {
-    char hb[32];
-    pthread_mutex_lock(&table_lock);
-    struct handle *h = find_handle(hook, KIND_HOOK);
-    if (h != NULL)
-    {
-        h->kind = KIND_FREE;
-    }
-    pthread_mutex_unlock(&table_lock);
-    log_line("UnhookWindowsHookEx hhk=%s", hstr(hook, hb, sizeof hb));
-    if (h == NULL)
-    {
-        errno = ERROR_INVALID_HANDLE;
-    }
-    return h != NULL;
+    return free_handle(hook, KIND_HOOK, "UnhookWindowsHookEx hhk");
 }
 
 /* There is no other hook in the chain. */
@@ -1256,20 +1262,7 @@ EXPORT HANDLE RegisterDeviceNotification(HWND recipient, const void *filter, DWO
 
 EXPORT BOOL UnregisterDeviceNotification(HANDLE notification)
 {
-    char hb[32];
-    pthread_mutex_lock(&table_lock);
-    struct handle *h = find_handle(notification, KIND_NOTIFY);
-    if (h != NULL)
-    {
-        h->kind = KIND_FREE;
-    }
-    pthread_mutex_unlock(&table_lock);
-    log_line("UnregisterDeviceNotification handle=%s", hstr(notification, hb, sizeof hb));
-    if (h == NULL)
-    {
-        errno = ERROR_INVALID_HANDLE;
-    }
-    return h != NULL;
+    return free_handle(notification, KIND_NOTIFY, "UnregisterDeviceNotification handle");
 }
 
 /* ---- kernel32.dll --------------------------------------------------------------------- */
@@ -1797,18 +1790,5 @@ EXPORT BOOL SetupDiGetDeviceInterfaceDetailW(HANDLE set, SP_DEVICE_INTERFACE_DAT
 
 EXPORT BOOL SetupDiDestroyDeviceInfoList(HANDLE set)
 {
-    char hb[32];
-    pthread_mutex_lock(&table_lock);
-    struct handle *h = find_handle(set, KIND_DEVINFO);
-    if (h != NULL)
-    {
-        h->kind = KIND_FREE;
-    }
-    pthread_mutex_unlock(&table_lock);
-    log_line("SetupDiDestroyDeviceInfoList handle=%s", hstr(set, hb, sizeof hb));
-    if (h == NULL)
-    {
-        errno = ERROR_INVALID_HANDLE;
-    }
-    return h != NULL;
+    return free_handle(set, KIND_DEVINFO, "SetupDiDestroyDeviceInfoList handle");
 }
