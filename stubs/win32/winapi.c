@@ -258,11 +258,6 @@ static char device_path[128];
 /* Stands in for the preparsed data block HidD_GetPreparsedData hands out. */
 static int preparsed_marker;
 
-/* Saved values of SystemParametersInfo, so a GET after a SET reads it back. */
-static int spi_mouse_speed = 10;
-static int spi_wheel_lines = 3;
-static int spi_double_click = 500;
-
 /* ---- Log ------------------------------------------------------------------------------ */
 
 static pthread_mutex_t log_lock = PTHREAD_MUTEX_INITIALIZER;
@@ -1070,30 +1065,6 @@ EXPORT BOOL SystemParametersInfo(UINT action, UINT ui_param, void *pv_param, UIN
     }
     log_line("SystemParametersInfo action=0x%x uiParam=%d pvParam=%s winIni=0x%x", action, (int32_t)ui_param, pv,
              win_ini);
-    switch (action)
-    {
-    case 0x71: /* SPI_SETMOUSESPEED */
-        spi_mouse_speed = (int)(intptr_t)pv_param;
-        break;
-    case 0x70: /* SPI_GETMOUSESPEED */
-        if (pv_param != NULL)
-        {
-            *(int32_t *)pv_param = spi_mouse_speed;
-        }
-        break;
-    case 0x69: /* SPI_SETWHEELSCROLLLINES */
-        spi_wheel_lines = (int32_t)ui_param;
-        break;
-    case 0x68: /* SPI_GETWHEELSCROLLLINES */
-        if (pv_param != NULL)
-        {
-            *(int32_t *)pv_param = spi_wheel_lines;
-        }
-        break;
-    case 0x20: /* SPI_SETDOUBLECLICKTIME */
-        spi_double_click = (int32_t)ui_param;
-        break;
-    }
     return TRUE;
 }
 
