@@ -123,13 +123,16 @@ namespace OBTAFEN.Tests
         }
 
         [Fact]
-        public void MessageOneHundredOneRestoresTheWindowAndTheButtonDispatcherHidesItAgain()
+        public void MessageOneHundredOneShowsTheWindow()
         {
             FrmMain frm = Harness.Start();
+            Harness.Call(frm, "btnClose_MouseUp", frm, ProfileTests.Left);
+            Assert.False(frm.Visible);
             FileIO.PostMessage(frm.Handle, 0x0465, 0, 101);
             Harness.Pump(300);
             Assert.True(frm.ShowInTaskbar);
-            Assert.False(frm.Visible);
+            Assert.True(frm.Visible);
+            Assert.Equal(FormWindowState.Normal, frm.WindowState);
             Harness.Stop(frm);
         }
 
