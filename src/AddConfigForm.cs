@@ -348,7 +348,7 @@ namespace OBTAFEN
             }
 
             // A fresh profile clears the command panel and restores the default keys. A copied
-            // profile keeps the keys it inherits.
+            // profile shows the keys and commands it inherits.
             if (!this.chkCopy.Checked)
             {
                 this._myXml.WriteConfigDetail(this.m_sConfigDir, configValues);
@@ -363,6 +363,9 @@ namespace OBTAFEN
                 // lock flag.
                 File.Copy(this.m_sSeltConfigDir, this.m_sConfigDir, true);
                 this._myXml.EditConfigDetail(this.m_sConfigDir, configValues);
+                this._mycommandFrm.panelCommandName.Controls.Clear();
+                this._mycommandFrm.LoadKeys(this.m_sConfigDir);
+                this._mycommandFrm.LoadCmd(this.m_sConfigDir);
             }
 
             // The command form switches to the new profile and loads it. After that the setup form
