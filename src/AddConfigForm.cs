@@ -247,7 +247,7 @@ namespace OBTAFEN
             www.galvanix.com.FileIcon icon = new www.galvanix.com.FileIcon(this.textBoxConfigDir.Text);
             this.picIcon.Image = icon.LargeIcon.ToBitmap();
             string path = Path.GetFileNameWithoutExtension(this.textBoxConfigDir.Text);
-            string filename = FrmMain.FrmMy.m_sDoubleClkFolderDir + @"\" + path + ".bmp";
+            string filename = Path.Combine(FrmMain.FrmMy.m_sDoubleClkFolderDir, path + ".bmp");
             // Directory.Exists is false for a file path, so an existing bitmap with this name is
             // overwritten.
             if (!Directory.Exists(filename))

@@ -113,7 +113,7 @@ namespace OBTAFEN
             picIcon.Image = fileIcon.LargeIcon.ToBitmap();
 
             string iName = Path.GetFileNameWithoutExtension(textBoxConfigDir.Text);
-            string iconDir = FrmMain.FrmMy.m_sDoubleClkFolderDir + "\\" + iName + ".bmp";
+            string iconDir = Path.Combine(FrmMain.FrmMy.m_sDoubleClkFolderDir, iName + ".bmp");
             // The icon is saved as a .bmp named after the executable, e.g. "C:\Apps\game.exe"
             // gives "game.bmp" in the double-click folder. The stored profile icon is the encoded
             // form of that file.

@@ -71,6 +71,49 @@ namespace OBTAFEN.Tests
         }
 
         [Fact]
+        public void ACopyOfAProfileNotShownTakesAndKeepsThatProfilesKeysAndCommands()
+        {
+            FrmMain frm = Harness.Start();
+            CommandForm cmd = frm.commandFrm;
+            Harness.AnswerMessages(DialogResult.OK);
+            int defaultCommands = cmd.panelCommandName.Controls.Count;
+            Harness.Click(OpenAdd(cmd, "Alpha", "/usr/bin/sleep"), "btnSure_Click");
+            cmd.ReveData(0, 0, "Left click", null);
+            cmd.SaveFile(CmdSaveType.CmdSave);
+            AddConfigForm add = OpenAdd(cmd, "Beta", "/usr/bin/sleep");
+            Harness.Field<QQCheckBox>(add, "chkCopy").Checked = true;
+            Harness.Click(add, "btnSure_Click");
+            Harness.Click(frm, "picApply_Click");
+            Assert.Equal(2, cmd.commandData[0]);
+            Assert.Equal(defaultCommands, cmd.panelCommandName.Controls.Count);
+            XmlRW xml = new XmlRW();
+            string beta = Path.Combine(frm.m_sXmlFolderDir, "Beta.xml");
+            xml.ReadKeys(beta);
+            Assert.Equal("0 1 2 6 7 4 5", xml.liKeyCode);
+            xml.ReadCommands(beta);
+            Assert.Equal(defaultCommands, xml.CommandsNum);
+            Harness.Stop(frm);
+        }
+
+        [Fact]
+        public void AProfileAddedWithAProgramKeepsTheProgramsIcon()
+        {
+            FrmMain frm = Harness.Start();
+            string bitmap = Path.Combine(frm.m_sDoubleClkFolderDir, "sleep.bmp");
+            File.Delete(bitmap);
+            AddConfigForm add = OpenAdd(frm.commandFrm, "Game", "/usr/bin/sleep");
+            Harness.Call(add, "GetExeIcon");
+            Harness.Click(add, "btnSure_Click");
+            Assert.True(File.Exists(bitmap));
+            XmlRW xml = new XmlRW();
+            xml.ReadConfigDetail(Path.Combine(frm.m_sXmlFolderDir, "Game.xml"));
+            Assert.NotEqual("", xml.liConfigDetail[1]);
+            xml.ReadDataBase(frm.m_sDataBaseFileDir);
+            Assert.Equal(xml.liConfigDetail[1], xml.liConfigIcon[1]);
+            Harness.Stop(frm);
+        }
+
+        [Fact]
         public void AnEmptyNameANameInUseAndANinthProfileAreRefused()
         {
             FrmMain frm = Harness.Start();
