@@ -1995,17 +1995,13 @@ namespace OBTAFEN
 			string islock = _myXml.liConfigDetail[(int)ConfigInfo.locked];
 			if (islock == "1")
 			{
-				Process[] processess = Process.GetProcesses();
-				foreach (Process p in processess)
+				// Process names have no ".exe" extension, so the stored name must match them in
+				// that form.
+				if (Process.GetProcessesByName(MonitorProgram).Length > 0)
 				{
-					// Process.ProcessName has no ".exe" extension, so the stored name must match
-					// it in that form.
-					if (p.ProcessName == MonitorProgram)
-					{
-						commandMsgBox = new ControlExs.QQMessageBox(FrmMain.FrmMy.liCurrentLan[127], "", QQMessageBoxIcon.Warning, QQMessageBoxButtons.OK);
-						commandMsgBox.ShowDialog();
-						return true;
-					}
+					commandMsgBox = new ControlExs.QQMessageBox(FrmMain.FrmMy.liCurrentLan[127], "", QQMessageBoxIcon.Warning, QQMessageBoxButtons.OK);
+					commandMsgBox.ShowDialog();
+					return true;
 				}
 
 			}
