@@ -11,7 +11,8 @@ namespace OBTAFEN
     {
         /// <summary>
         /// Cuts the control's Region to the non-transparent pixels of the bitmap, one rectangle
-        /// per horizontal run of opaque pixels.
+        /// per horizontal run of opaque pixels. Every caller hands in a copy made for this call,
+        /// which is disposed here once the region is cut.
         /// </summary>
         public static void CreateControlRegion(Control control, Bitmap bitmap)
         {
@@ -38,6 +39,7 @@ namespace OBTAFEN
                 }
             }
             control.Region = new Region(path);
+            bitmap.Dispose();
         }
     }
 }

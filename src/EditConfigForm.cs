@@ -102,7 +102,8 @@ namespace OBTAFEN
             BitmapRegion reg = new BitmapRegion();
             // The window region is cut from the AddConfig bitmap. Because the form has no border,
             // this gives it its shaped outline.
-            BitmapRegion.CreateControlRegion(this, new Bitmap(Resources.AddConfig));
+            using (Bitmap skin = Resources.AddConfig)
+                BitmapRegion.CreateControlRegion(this, new Bitmap(skin));
             Opacity = 0.96;
         }
 

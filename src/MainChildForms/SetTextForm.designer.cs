@@ -79,7 +79,8 @@ namespace OBTAFEN.MainChildForms
         {
             SetLanguage();
             BitmapRegion bitmapr = new BitmapRegion();
-            BitmapRegion.CreateControlRegion(this, new Bitmap(global::OBTAFEN.Properties.Resources.HookForm));
+            using (Bitmap skin = global::OBTAFEN.Properties.Resources.HookForm)
+                BitmapRegion.CreateControlRegion(this, new Bitmap(skin));
 
 
             ExConfigXMLDir = _mycommandFrm.m_sSeltCogDir;
