@@ -140,12 +140,10 @@ namespace OBTAFEN
             };
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                this.m_sAppPath = dialog.FileName;
-                string extension = Path.GetExtension(this.m_sAppPath);
-                // Both cases are listed because the comparison is case sensitive. A mixed case
-                // such as ".Exe" falls through to the error message.
+                // The extension is compared in lower case, so a mixed case such as ".Exe" passes
+                // too. A rejected file leaves the program chosen before unchanged.
+                string extension = Path.GetExtension(dialog.FileName).ToLowerInvariant();
                 string[] strArray = new string[] { ".exe", ".EXE", ".lnk", ".LNK" };
-                this.m_sAppName = Path.GetFileNameWithoutExtension(this.m_sAppPath);
                 if (((extension != strArray[0]) && (extension != strArray[1])) && ((extension != strArray[2]) && (extension != strArray[3])))
                 {
                     this.addconfigMsgBox = new QQMessageBox(FrmMain.FrmMy.liCurrentLan[130], "", QQMessageBoxIcon.Question, QQMessageBoxButtons.OK);
@@ -153,6 +151,8 @@ namespace OBTAFEN
                 }
                 else
                 {
+                    this.m_sAppPath = dialog.FileName;
+                    this.m_sAppName = Path.GetFileNameWithoutExtension(this.m_sAppPath);
                     new FileInfo(dialog.FileName);
                     this.textBoxConfigDir.Text = dialog.FileName;
                     this.GetExeIcon();
@@ -170,8 +170,15 @@ namespace OBTAFEN
             bool isNameOverShortcuts = true;
             this.m_sConfigName = this.textBoxConfigName.Text;
             // Trim is applied only for the emptiness check. The untrimmed text is used as the name
-            // and the file name, so "a " and "a" give different files.
-            if ((this.m_sConfigName.Trim().Length > 0) && (this.textBoxConfigDir.Text.Length > 0))
+            // and the file name, so "a " and "a" give different files, and a name that can't be a
+            // file name is refused here, before anything is written. A copy needs a profile to
+            // copy from.
+            if (this.chkCopy.Checked && (this.m_sSeltConfigDir.Length == 0))
+            {
+                this.addconfigMsgBox = new QQMessageBox(FrmMain.FrmMy.liCurrentLan[128], "", QQMessageBoxIcon.Question, QQMessageBoxButtons.OK);
+                this.addconfigMsgBox.ShowDialog();
+            }
+            else if ((this.m_sConfigName.Trim().Length > 0) && (this.textBoxConfigDir.Text.Length > 0) && (this.m_sConfigName.IndexOfAny(Path.GetInvalidFileNameChars()) < 0))
             {
                 this._myXml.TraversalConfigFiles(FrmMain.FrmMy.m_sDataBaseFileDir, this.m_sConfigName);
                 if (!this._myXml.isSameConfigFile)
@@ -248,9 +255,8 @@ namespace OBTAFEN
             this.picIcon.Image = icon.LargeIcon.ToBitmap();
             string path = Path.GetFileNameWithoutExtension(this.textBoxConfigDir.Text);
             string filename = Path.Combine(FrmMain.FrmMy.m_sDoubleClkFolderDir, path + ".bmp");
-            // Directory.Exists is false for a file path, so an existing bitmap with this name is
-            // overwritten.
-            if (!Directory.Exists(filename))
+            // An existing bitmap with this name is kept.
+            if (!File.Exists(filename))
             {
                 this.picIcon.Image.Save(filename);
             }

@@ -117,8 +117,8 @@ namespace OBTAFEN
             string iconDir = Path.Combine(FrmMain.FrmMy.m_sDoubleClkFolderDir, iName + ".bmp");
             // The icon is saved as a .bmp named after the executable, e.g. "C:\Apps\game.exe"
             // gives "game.bmp" in the double-click folder. The stored profile icon is the encoded
-            // form of that file.
-            if (!Directory.Exists(iconDir)) picIcon.Image.Save(iconDir);
+            // form of that file. An existing bitmap with this name is kept.
+            if (!File.Exists(iconDir)) picIcon.Image.Save(iconDir);
             m_sConfigIcon = myCommon.GetIconASC(iconDir);
         }
 
@@ -219,17 +219,12 @@ namespace OBTAFEN
             fileDialog.RestoreDirectory = true;
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
-                // appPath and appName are updated before the extension is checked. If the file is
-                // rejected, they still hold the rejected choice while the text box keeps the old
-                // path.
-                appPath = fileDialog.FileName;
-
-                string appType = Path.GetExtension(appPath);
-                // Only these four exact spellings pass. A mixed-case extension such as ".Exe" is
-                // rejected.
+                // appPath and appName change only when the file is accepted, so a rejected file
+                // leaves the profile's program as the text box shows it.
+                string appType = Path.GetExtension(fileDialog.FileName).ToLowerInvariant();
+                // The extension is compared in lower case, so a mixed case such as ".Exe" passes.
                 string[] types = { ".exe", ".EXE", ".lnk", ".LNK" };
 
-                appName = Path.GetFileNameWithoutExtension(appPath);
                 if (appType != types[0] && appType != types[1] && appType != types[2] && appType != types[3])
                 {
                     editconfigMsgBox = new QQMessageBox(FrmMain.FrmMy.liCurrentLan[130], "", QQMessageBoxIcon.Warning,
@@ -238,6 +233,8 @@ namespace OBTAFEN
                 }
                 else
                 {
+                    appPath = fileDialog.FileName;
+                    appName = Path.GetFileNameWithoutExtension(appPath);
                     FileInfo currentFile = new FileInfo(fileDialog.FileName);
                     textBoxConfigDir.Text = fileDialog.FileName;    //将新的程序路径重新赋值并显示在程序界面中
                     GetExeIcon();
@@ -273,7 +270,8 @@ namespace OBTAFEN
             }
 
             // 如果配置文件的信息都是有的, 执行下面的操作
-            if (m_sConfigName.Trim().Length > 0 && textBoxConfigDir.Text.Length > 0 && isUpdate)
+            // A name that can't be a file name is refused like an empty one.
+            if (m_sConfigName.Trim().Length > 0 && textBoxConfigDir.Text.Length > 0 && isUpdate && m_sConfigName.IndexOfAny(Path.GetInvalidFileNameChars()) < 0)
             {
                 isUpdate = true;
                 WriteConfigXml();
@@ -281,8 +279,8 @@ namespace OBTAFEN
             }
             else
             {
-                // 说明配置文件的名称已经被使用,请注意
-                editconfigMsgBox = new QQMessageBox(FrmMain.FrmMy.liCurrentLan[133], "", QQMessageBoxIcon.Warning, QQMessageBoxButtons.OK);
+                // A name already in use gets its own message; otherwise a name or program is missing.
+                editconfigMsgBox = new QQMessageBox(FrmMain.FrmMy.liCurrentLan[isUpdate ? 133 : 132], "", QQMessageBoxIcon.Warning, QQMessageBoxButtons.OK);
                 editconfigMsgBox.ShowDialog();
             }
         }

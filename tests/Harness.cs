@@ -121,6 +121,23 @@ namespace OBTAFEN.Tests
             }
         }
 
+        /// <summary>
+        /// The next file dialog opens fileName, as if typed into its name box.
+        /// </summary>
+        public static void AnswerFileDialog(string fileName)
+        {
+            Answer<Form>(dialog =>
+            {
+                List<Control> controls = new List<Control>();
+                for (int i = -1; i < controls.Count; i++)
+                {
+                    controls.AddRange((i < 0 ? dialog : controls[i]).Controls.Cast<Control>());
+                }
+                controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            });
+        }
+
         public static void AnswerMessages(DialogResult result)
         {
             Answer<QQMessageBox>(box =>

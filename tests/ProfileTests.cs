@@ -51,6 +51,8 @@ namespace OBTAFEN.Tests
 
             Harness.Answer<EditConfigForm>(edit =>
             {
+                Harness.AnswerFileDialog("/etc/hostname");
+                Harness.Click(edit, "btnOpen_Click");
                 Harness.Field<TextEx>(edit, "textBoxConfigName").Text = "Play";
                 Harness.Click(edit, "btnSure_Click");
             });
@@ -60,6 +62,9 @@ namespace OBTAFEN.Tests
             XmlRW xml = new XmlRW();
             Assert.Equal("Play", xml.ReadDataBase(frm.m_sDataBaseFileDir));
             Assert.Equal(new[] { "Default", "Play" }, xml.liConfigName);
+            Assert.Equal(new[] { frm.liCurrentLan[130] }, Harness.Messages);
+            xml.ReadConfigDetail(Path.Combine(frm.m_sXmlFolderDir, "Play.xml"));
+            Assert.Equal("/usr/bin/sleep", xml.liConfigDetail[(int)ConfigInfo.configNickname]);
 
             Harness.Call(cmd, "configIcon_MouseDown", cmd.configOne, Left);
             Harness.Click(cmd, "ToolStripDelConfig_Click");
@@ -114,24 +119,31 @@ namespace OBTAFEN.Tests
         }
 
         [Fact]
-        public void AnEmptyNameANameInUseAndANinthProfileAreRefused()
+        public void ACopyOfNoProfileAnEmptyOrBadNameANameInUseAndANinthProfileAreRefused()
         {
             FrmMain frm = Harness.Start();
             CommandForm cmd = frm.commandFrm;
             Harness.AnswerMessages(DialogResult.OK);
-            Harness.Click(OpenAdd(cmd, " ", "/usr/bin/sleep"), "btnSure_Click");
-            Harness.Click(OpenAdd(cmd, "Default", "/usr/bin/sleep"), "btnSure_Click");
             XmlRW xml = new XmlRW();
+            xml.DeleteConfig(frm.m_sDataBaseFileDir, "Default");
+            AddConfigForm copy = OpenAdd(cmd, "Copy", "/usr/bin/sleep");
+            Harness.Field<QQCheckBox>(copy, "chkCopy").Checked = true;
+            Harness.Click(copy, "btnSure_Click");
+            xml.WriteMenu(frm.m_sDataBaseFileDir, "Default", "");
+            Harness.Click(OpenAdd(cmd, " ", "/usr/bin/sleep"), "btnSure_Click");
+            Harness.Click(OpenAdd(cmd, "a/b", "/usr/bin/sleep"), "btnSure_Click");
+            Harness.Click(OpenAdd(cmd, "Default", "/usr/bin/sleep"), "btnSure_Click");
             for (int i = 2; i <= 8; i++)
             {
                 xml.WriteMenu(frm.m_sDataBaseFileDir, "P" + i, "");
             }
             Harness.Click(OpenAdd(cmd, "Ninth", "/usr/bin/sleep"), "btnSure_Click");
             string[] lan = frm.liCurrentLan.ToArray();
-            Assert.Equal(new[] { lan[133], lan[132], lan[131] }, Harness.Messages);
+            Assert.Equal(new[] { lan[128], lan[133], lan[133], lan[132], lan[131] }, Harness.Messages);
             xml.ReadDataBase(frm.m_sDataBaseFileDir);
             Assert.Equal(8, xml.ConfigFilesNum);
             Assert.False(File.Exists(Path.Combine(frm.m_sXmlFolderDir, "Ninth.xml")));
+            Assert.False(File.Exists(Path.Combine(frm.m_sXmlFolderDir, "Copy.xml")));
             Harness.Stop(frm);
         }
     }
