@@ -61,6 +61,8 @@ namespace OBTAFEN.Tests
 
             Assert.Equal(new[] { "mouse_event flags=0x2 dx=100 dy=100 data=0", "mouse_event flags=0x4 dx=100 dy=100 data=0" }, PressAssigned(cmd, 0));
             Assert.Contains("PostMessage hwnd=0x0 msg=0x20a wParam=0x780000 lParam=0x640064", PressAssigned(cmd, 9));
+            Assert.Equal(0x0064FF38, Harness.Call(frm, "MAKELONG", 100, -200));
+            Assert.Contains("PostMessage hwnd=0x0 msg=0x114 wParam=0x0 lParam=0x0", PressAssigned(cmd, 6));
             Assert.Equal(new[] { "keybd_event vk=0x11 scan=0x1d flags=0x1", "keybd_event vk=0x58 scan=0x2d flags=0x1" }, PressAssigned(cmd, 60).Take(2).ToArray());
             Assert.Equal("keybd_event vk=0x73 scan=0x3e flags=0x1", PressAssigned(cmd, 21)[1]);
             Assert.Equal("keybd_event vk=0xb3 scan=0x0 flags=0x1", PressAssigned(cmd, 40)[0]);

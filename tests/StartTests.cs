@@ -58,6 +58,10 @@ namespace OBTAFEN.Tests
             Harness.Pump(100);
             Assert.False(frm.Visible);
             Assert.False(frm.IsDisposed);
+            Harness.Click(frm, "MainIcon_DoubleClick");
+            Assert.True(frm.Visible);
+            Harness.Call(frm, "btnClose_MouseUp", frm, ProfileTests.Left);
+            Assert.False(frm.Visible);
             Harness.Click(frm, "toolMax_Click");
             Assert.True(frm.Visible);
             Harness.Stop(frm);
