@@ -98,6 +98,21 @@ namespace OBTAFEN.Tests
         }
 
         [Fact]
+        public void RecordingKeepsEachKeyOfACombinationAndRemapsOnlyThePressedKey()
+        {
+            SetHookForm hook = Open(new SetHookForm(cmd.m_arrayKeyRecordList));
+            Harness.Click(hook, "btnStartStop_Click");
+            FileIO.keybd_event(0xA2, 0, 0, 0);
+            FileIO.keybd_event(0xA2, 0, 0, 0);
+            Key(0x41);
+            FileIO.keybd_event(0xA2, 0, 2, 0);
+            Key(0x0C);
+            Key(0x42);
+            Assert.Equal("↓LControlKey\r\n↓A\r\n↓NumPad5\r\n↓B\r\n", Harness.Field<TextEx>(hook, "txtList").Text);
+            Harness.Stop(frm);
+        }
+
+        [Fact]
         public void MacrosAreRefusedEditedAndDeletedWithTheirKeysRestoredAndRenumbered()
         {
             string profile = cmd.m_sSeltCogDir;
@@ -129,6 +144,18 @@ namespace OBTAFEN.Tests
             Assert.Equal(new[] { "b" }, xml.liHookName);
             Assert.Equal(new[] { 2, 100 }, new[] { cmd.commandData[0], cmd.commandData[1] });
             Assert.Equal(new[] { "100" }, CommandCodes());
+
+            for (int i = 1; i < 100; i++)
+            {
+                xml.WriteHook(profile, "m" + i, "↓A ", new ArrayList { "True False 0 65 A" });
+            }
+            hook = Open(new SetHookForm(cmd.m_arrayKeyRecordList));
+            Harness.Field<QQRadioButton>(hook, "rbtnEdit").Checked = true;
+            Harness.Click(hook, "btnStartStop_Click");
+            Key(0x44);
+            Harness.Click(hook, "btnSure_Click");
+            Assert.Equal("↓D ", xml.SelectHook(profile, "b"));
+            Assert.DoesNotContain(lan[140], Harness.Messages);
             Harness.Stop(frm);
         }
 

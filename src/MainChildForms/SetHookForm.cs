@@ -309,9 +309,10 @@ namespace OBTAFEN.MainChildForms
             Common.KeyMSG kbh = (Common.KeyMSG)Marshal.PtrToStructure(lParam, typeof(Common.KeyMSG));//获取结构的信息，第二个参数为要获取的类型
             if (wParam == Common.WM_KEYDOWN || wParam == Common.WM_SYSKEYDOWN)//低级 ，KeyDown
             {
-                // isKeyPress is cleared only on key-up, so auto-repeat key-down messages while a
-                // key is held are ignored and each physical press is recorded once.
-                if (!isKeyPress)//单按key事件被触发
+                // isKeyPress stays set until the last recorded key is released, so its auto-repeat
+                // key-down messages are ignored and each physical press is recorded once, while
+                // another key pressed meanwhile, as in a combination, is recorded too.
+                if (!isKeyPress || kbh.vkCode != keyCode)//单按key事件被触发
                 {
                     isKeyPress = true;
                     kr.vCode = kbh.vkCode;
@@ -319,7 +320,7 @@ namespace OBTAFEN.MainChildForms
                     kr.downUp = true;
                     kr.extKey = false;
                     //如果是特定的键盘码
-                    switch (keyCode)//上一次录入的keyCode
+                    switch (kbh.vkCode)
                     {
                         case 13://Enter
                             // For Enter, flags 1 marks the extended key, which is taken as the
@@ -327,7 +328,7 @@ namespace OBTAFEN.MainChildForms
                             if (kbh.flags == 1)//0x01表示扩展键
                             {
                                 kr.vCode = 130;//NumPad Enter
-                                kr.vKName = "NumPad" + ((Keys)keyCode).ToString();
+                                kr.vKName = "NumPad" + ((Keys)kbh.vkCode).ToString();
                             }
                             break;
                        case 45://INSERT                            
@@ -452,8 +453,8 @@ namespace OBTAFEN.MainChildForms
                             keyPre = DateTime.Now;
                         }
 
-						// keyCode is updated only for recorded presses; the switch above reads it
-						// on the next press.
+						// keyCode is updated only for recorded presses; the next key-down and
+						// key-up compare with it.
 						keyCode = kbh.vkCode;
                         // hooktext is the space-separated display form saved with the macro, and
                         // delay entries come before their key; txtList shows the same entries one
@@ -469,9 +470,9 @@ namespace OBTAFEN.MainChildForms
                 
             }
             
-            // Key-up is never recorded; it only rearms the next key-down. Each saved entry has
-            // downUp true.
-            if (wParam == Common.WM_KEYUP || wParam == Common.WM_SYSKEYUP)//低级，KeyUp
+            // Key-up is never recorded; the last recorded key's key-up only rearms it. Each saved
+            // entry has downUp true.
+            if ((wParam == Common.WM_KEYUP || wParam == Common.WM_SYSKEYUP) && kbh.vkCode == keyCode)//低级，KeyUp
             {
                 isKeyPress = false;
             }
@@ -507,9 +508,9 @@ namespace OBTAFEN.MainChildForms
             if ((this.rbtnNew.Checked && this.HookName.Text.Trim().Length > 0 && this.txtList.Text.Length > 0)
                 || (this.rbtnEdit.Checked && this.comboHook.SelectedIndex >= 0 && this.txtList.Text.Length > 0))
             {               
-                // The number of saved macros must stay below the range limit[6] minus limit[5].
-                // This test also runs when editing, so editing is refused once the store is full.
-                if (m_nhooksnum < (Common.limit[6] - Common.limit[5]))
+                // The number of saved macros must stay below the range limit[6] minus limit[5]
+                // for a new one; editing adds none, so it is allowed when the store is full.
+                if (this.rbtnEdit.Checked || m_nhooksnum < (Common.limit[6] - Common.limit[5]))
                 {
                     if (this.btnStartStop.Text == FrmMain.FrmMy.liCurrentLan[91])
                     {
@@ -613,9 +614,10 @@ namespace OBTAFEN.MainChildForms
                                                      "", QQMessageBoxIcon.Warning, QQMessageBoxButtons.OK);
                     sethookMsgBox.ShowDialog();
                     this.rbtnEdit.Checked = true;
-                    // Switching to edit mode fires the change handler, and the text is then
-                    // appended again below.
+                    // Switching to edit mode fires the change handler, which may already have
+                    // loaded the text, so the box is emptied before it is loaded below.
                     this.comboHook.SelectedIndex = 0;
+                    this.txtList.Clear();
                     string keytemp = _myXml.SelectHook(ExConfigXMLDir,this.comboHook.SelectedItem.ToString());
                     string[] strKeyValue = keytemp.Split(' ');
                     for (int i = 0; i < strKeyValue.Length; i++)
