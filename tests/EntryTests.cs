@@ -236,6 +236,13 @@ namespace OBTAFEN.Tests
             Assert.Equal(new[] { "301" }, CommandCodes());
             cmd.ApplyOkPro();
             Assert.Contains("iexplore.exe http://www.example.com", DeviceTests.Press(0x01, 800));
+
+            open = Open(new SetOpenForm());
+            Harness.Field<QQRadioButton>(open, "rbtnWaytwo").Checked = true;
+            Harness.Field<TextEx>(open, "OpenName").Text = "secure";
+            Harness.Field<TextEx>(open, "OpenHtmlDir").Text = "https://www.example.org";
+            Harness.Click(open, "btnSure_Click");
+            Assert.Equal("https://www.example.org", xml.SelectOpen(profile, "secure")[1]);
             Harness.Stop(frm);
         }
 

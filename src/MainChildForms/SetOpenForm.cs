@@ -699,7 +699,7 @@ namespace OBTAFEN.MainChildForms
 								this.setopenMsgBox.ShowDialog();
 								return;
 							}
-							if (!this.OpenHtmlDir.Text.StartsWith("http://"))
+							if (!this.OpenHtmlDir.Text.StartsWith("http://") && !this.OpenHtmlDir.Text.StartsWith("https://"))
 							{
 								text4 = "http://" + this.OpenHtmlDir.Text;
 							}
@@ -779,7 +779,7 @@ namespace OBTAFEN.MainChildForms
 								this.setopenMsgBox.ShowDialog();
 								return;
 							}
-							if (!this.OpenHtmlDir.Text.StartsWith("http://"))
+							if (!this.OpenHtmlDir.Text.StartsWith("http://") && !this.OpenHtmlDir.Text.StartsWith("https://"))
 							{
 								text4 = "http://" + this.OpenHtmlDir.Text;
 							}

@@ -114,6 +114,10 @@ namespace OBTAFEN.MainChildForms
                     labAttention.Text = FrmMain.FrmMy.liCurrentLan[175] + "0" + FrmMain.FrmMy.liCurrentLan[176];
                 }
             }
+            else
+            {
+                labAttention.Text = FrmMain.FrmMy.liCurrentLan[175] + "500" + FrmMain.FrmMy.liCurrentLan[176];
+            }
         }
         
         private void rbtnNew_CheckedChanged(object sender, EventArgs e)
