@@ -1560,10 +1560,12 @@ namespace OBTAFEN
 						int pv = _conKeyVar[(int)KeyVar.Wheel];
 						FileIO.SystemParametersInfo(SPI_SETWHEELSCROLLLINES, pv, ref pv, SPIF_TELLALL);
 						// The count typed on the setup page is applied after the stored one, so
-						// the setup page value is the one that ends up in effect. If the text is
-						// not a number, int.Parse throws and the whole call is silently swallowed,
-						// which also skips the double-click step.
-						FileIO.SystemParametersInfo(SPI_SETWHEELSCROLLLINES, int.Parse(FrmMain.FrmMy.setupFrm.textBox.Text), 0, SPIF_TELLALL);
+						// the setup page value is the one that ends up in effect. Text that is
+						// not a number leaves the stored count, and the double-click step still
+						// runs.
+						int typed;
+						if (int.TryParse(FrmMain.FrmMy.setupFrm.textBox.Text, out typed))
+							FileIO.SystemParametersInfo(SPI_SETWHEELSCROLLLINES, typed, 0, SPIF_TELLALL);
 					}
 				}
 				if (_conKeyVar[(int)KeyVar.Dbclick] > 0)//双击速度

@@ -57,7 +57,7 @@ namespace OBTAFEN.Tests
             Harness.Click(frm, "picApply_Click");
             log = Harness.LogLines();
             Assert.Contains("SystemParametersInfo action=0x69 uiParam=3 pvParam=ptr winIni=0x3", log);
-            Assert.DoesNotContain(log, l => l.Contains("action=0x20"));
+            Assert.Contains("SystemParametersInfo action=0x20 uiParam=400 pvParam=0 winIni=0x3", log);
             Harness.Stop(frm);
         }
 
