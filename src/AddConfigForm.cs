@@ -169,6 +169,9 @@ namespace OBTAFEN
             bool isNameOverKeypad = true;
             bool isNameOverShortcuts = true;
             this.m_sConfigName = this.textBoxConfigName.Text;
+            // The program is the one the box shows, whether it was chosen or typed.
+            this.m_sAppPath = this.textBoxConfigDir.Text;
+            this.m_sAppName = Path.GetFileNameWithoutExtension(this.m_sAppPath);
             // Trim is applied only for the emptiness check. The untrimmed text is used as the name
             // and the file name, so "a " and "a" give different files, and a name that can't be a
             // file name is refused here, before anything is written. A copy needs a profile to
@@ -353,13 +356,14 @@ namespace OBTAFEN
                 configValues[n] = configList[n].ToString();
             }
 
-            // A fresh profile clears the command panel and restores the default keys. A copied
-            // profile shows the keys and commands it inherits.
+            // A fresh profile clears the command panel and restores the default keys, which Cancel
+            // then goes back to. A copied profile shows the keys and commands it inherits.
             if (!this.chkCopy.Checked)
             {
                 this._myXml.WriteConfigDetail(this.m_sConfigDir, configValues);
                 this._mycommandFrm.panelCommandName.Controls.Clear();
                 this._mycommandFrm.RestoreKeyDefault();
+                this._mycommandFrm.LoadKeys(this.m_sConfigDir);
             }
             else
             {

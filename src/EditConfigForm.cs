@@ -246,6 +246,9 @@ namespace OBTAFEN
         void btnSure_Click(object sender, EventArgs e)
         {
             m_sConfigName = textBoxConfigName.Text;
+            // The program is the one the box shows, whether it was chosen or typed.
+            appPath = textBoxConfigDir.Text;
+            appName = Path.GetFileNameWithoutExtension(appPath);
             string filePath = string.Empty;
 
             // 当前配置的相应路径

@@ -35,7 +35,9 @@ namespace OBTAFEN.Tests
             FrmMain frm = Harness.Start();
             CommandForm cmd = frm.commandFrm;
             Harness.AnswerMessages(DialogResult.OK);
-            Harness.Click(OpenAdd(cmd, "Game", "/usr/bin/sleep"), "btnSure_Click");
+            AddConfigForm add = OpenAdd(cmd, "Game", null);
+            Harness.Field<TextEx>(add, "textBoxConfigDir").Text = "/usr/bin/sleep";
+            Harness.Click(add, "btnSure_Click");
             Assert.Equal("Game", cmd.configOne.ToolTipText);
             Assert.True(File.Exists(Path.Combine(frm.m_sXmlFolderDir, "Game.xml")));
             Assert.Equal("Game", cmd.m_sSeltCogName);
@@ -55,6 +57,7 @@ namespace OBTAFEN.Tests
                 Harness.Click(edit, "btnOpen_Click");
                 Harness.Field<TextEx>(edit, "textBoxConfigName").Text = "Play";
                 Harness.Click(edit, "btnSure_Click");
+                edit.Close();
             });
             Harness.Click(cmd, "ToolStripEditConfig_Click");
             Assert.False(File.Exists(Path.Combine(frm.m_sXmlFolderDir, "Game.xml")));
@@ -76,7 +79,7 @@ namespace OBTAFEN.Tests
         }
 
         [Fact]
-        public void ACopyOfAProfileNotShownTakesAndKeepsThatProfilesKeysAndCommands()
+        public void AnAddedProfileOrACopyOfOneNotShownKeepsItsOwnKeysThroughApplyAndCancel()
         {
             FrmMain frm = Harness.Start();
             CommandForm cmd = frm.commandFrm;
@@ -97,6 +100,11 @@ namespace OBTAFEN.Tests
             Assert.Equal("0 1 2 6 7 4 5", xml.liKeyCode);
             xml.ReadCommands(beta);
             Assert.Equal(defaultCommands, xml.CommandsNum);
+
+            Harness.Call(cmd, "configIcon_MouseDown", cmd.configOne, Left);
+            Harness.Click(OpenAdd(cmd, "Gamma", "/usr/bin/sleep"), "btnSure_Click");
+            Harness.Click(frm, "picCancel_Click");
+            Assert.Equal(2, cmd.commandData[0]);
             Harness.Stop(frm);
         }
 
