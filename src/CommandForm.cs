@@ -885,15 +885,15 @@ namespace OBTAFEN
 			for (int i = 0; i < hooksnum; i++)
 			{
 				ArrayList akrHooks = new ArrayList();
-				// Each record is "down extended sleep vcode name", separated by spaces. Sleep and
-				// vcode must fit in Int16, or Convert throws.
+				// Each record is "down extended sleep vcode name", separated by spaces. Sleep is
+				// read as Int32, as recorded, and vcode must fit in Int16, or Convert throws.
 				foreach (string record in (ArrayList)_myXml.liHookKeyRecord[i])
 				{
 					KeyRecord keyRecord = new KeyRecord();
 					string[] s = record.Split(' ');
 					bool downUp = Convert.ToBoolean(s[0]);
 					bool extKey = Convert.ToBoolean(s[1]);
-					int sleeptime = Convert.ToInt16(s[2]);
+					int sleeptime = Convert.ToInt32(s[2]);
 					int vCode = Convert.ToInt16(s[3]);
 					string vKName = s[4];
 					keyRecord.downUp = downUp;

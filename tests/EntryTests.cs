@@ -156,6 +156,10 @@ namespace OBTAFEN.Tests
             Harness.Click(hook, "btnSure_Click");
             Assert.Equal("↓D ", xml.SelectHook(profile, "b"));
             Assert.DoesNotContain(lan[140], Harness.Messages);
+
+            xml.WriteHook(profile, "slow", "◎40000ms ↓A ", new ArrayList { "True False 40000 65 A" });
+            cmd.ApplyOkPro();
+            Assert.Equal(40000, ((KeyRecord)((ArrayList)cmd.m_arrayKeyRecordList[100])[0]).sleeptime);
             Harness.Stop(frm);
         }
 
