@@ -140,10 +140,12 @@ namespace OBTAFEN
             };
             if (dialog.ShowDialog() == DialogResult.OK)
             {
+                this.m_sAppPath = dialog.FileName;
                 // The extension is compared in lower case, so a mixed case such as ".Exe" passes
-                // too. A rejected file leaves the program chosen before unchanged.
-                string extension = Path.GetExtension(dialog.FileName).ToLowerInvariant();
+                // too.
+                string extension = Path.GetExtension(this.m_sAppPath).ToLowerInvariant();
                 string[] strArray = new string[] { ".exe", ".EXE", ".lnk", ".LNK" };
+                this.m_sAppName = Path.GetFileNameWithoutExtension(this.m_sAppPath);
                 if (((extension != strArray[0]) && (extension != strArray[1])) && ((extension != strArray[2]) && (extension != strArray[3])))
                 {
                     this.addconfigMsgBox = new QQMessageBox(FrmMain.FrmMy.liCurrentLan[130], "", QQMessageBoxIcon.Question, QQMessageBoxButtons.OK);
@@ -151,8 +153,6 @@ namespace OBTAFEN
                 }
                 else
                 {
-                    this.m_sAppPath = dialog.FileName;
-                    this.m_sAppName = Path.GetFileNameWithoutExtension(this.m_sAppPath);
                     new FileInfo(dialog.FileName);
                     this.textBoxConfigDir.Text = dialog.FileName;
                     this.GetExeIcon();
@@ -169,7 +169,8 @@ namespace OBTAFEN
             bool isNameOverKeypad = true;
             bool isNameOverShortcuts = true;
             this.m_sConfigName = this.textBoxConfigName.Text;
-            // The program is the one the box shows, whether it was chosen or typed.
+            // The program is the one the box shows, whether it was chosen or typed; a file that
+            // btnOpen_Click rejected never reaches the box.
             this.m_sAppPath = this.textBoxConfigDir.Text;
             this.m_sAppName = Path.GetFileNameWithoutExtension(this.m_sAppPath);
             // Trim is applied only for the emptiness check. The untrimmed text is used as the name

@@ -219,12 +219,15 @@ namespace OBTAFEN
             fileDialog.RestoreDirectory = true;
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
-                // appPath and appName change only when the file is accepted, so a rejected file
-                // leaves the profile's program as the text box shows it.
-                string appType = Path.GetExtension(fileDialog.FileName).ToLowerInvariant();
+                // appPath and appName are updated before the extension is checked. A rejected
+                // choice never reaches the text box, and btnSure_Click saves the box's path.
+                appPath = fileDialog.FileName;
+
+                string appType = Path.GetExtension(appPath).ToLowerInvariant();
                 // The extension is compared in lower case, so a mixed case such as ".Exe" passes.
                 string[] types = { ".exe", ".EXE", ".lnk", ".LNK" };
 
+                appName = Path.GetFileNameWithoutExtension(appPath);
                 if (appType != types[0] && appType != types[1] && appType != types[2] && appType != types[3])
                 {
                     editconfigMsgBox = new QQMessageBox(FrmMain.FrmMy.liCurrentLan[130], "", QQMessageBoxIcon.Warning,
@@ -233,8 +236,6 @@ namespace OBTAFEN
                 }
                 else
                 {
-                    appPath = fileDialog.FileName;
-                    appName = Path.GetFileNameWithoutExtension(appPath);
                     FileInfo currentFile = new FileInfo(fileDialog.FileName);
                     textBoxConfigDir.Text = fileDialog.FileName;    //将新的程序路径重新赋值并显示在程序界面中
                     GetExeIcon();
