@@ -396,7 +396,7 @@ namespace OBTAFEN
         }
 
 
-        #region Composant Designer générated code
+        #region Windows Form Designer generated code
 
         /// <summary>
         /// Nettoyage des ressources utilisées.
