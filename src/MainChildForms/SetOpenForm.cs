@@ -392,15 +392,15 @@ namespace OBTAFEN.MainChildForms
 		{
 			get
 			{
-				CreateParams expr_05 = base.CreateParams;
+				CreateParams cp = base.CreateParams;
 				if (!base.DesignMode)
 				{
 					// Sets WS_EX_COMPOSITED (0x02000000) so the window and its children are
 					// painted together off screen. It is skipped in design mode so the designer
 					// still draws the form normally.
-					expr_05.ExStyle = (expr_05.ExStyle | 33554432);
+					cp.ExStyle |= 0x02000000;
 				}
-				return expr_05;
+				return cp;
 			}
 		}
 
@@ -416,9 +416,9 @@ namespace OBTAFEN.MainChildForms
 			this.m_nopensnum = this._myXml.OpensNum;
 			if (this.m_nopensnum > 0)
 			{
-				for (int int_ = 0; int_ < this.m_nopensnum; int_++)
+				for (int i = 0; i < this.m_nopensnum; i++)
 				{
-					this.comboOpen.Items.Add(this._myXml.liOpenName[int_]);
+					this.comboOpen.Items.Add(this._myXml.liOpenName[i]);
 				}
 				// Selecting index 0 raises SelectedIndexChanged, which fills the path fields only
 				// when edit mode is checked.
@@ -464,23 +464,22 @@ namespace OBTAFEN.MainChildForms
 			if (this.m_nopensnum > 0)
 			{
 				this.comboOpen.SelectedIndex = 0;
-				string text = string.Empty;
-				text = this.comboOpen.SelectedItem.ToString();
+				string name = this.comboOpen.SelectedItem.ToString();
 				// SelectOpen returns { kind, target, isFile }. A kind of "0" means a program, file
 				// or folder in target, and isFile is a bool string telling a file from a folder.
 				// Any other kind means target holds a web address.
-				string[] array = this._myXml.SelectOpen(this.ExConfigXMLDir, text);
-				if (array[0] == "0")
+				string[] detail = this._myXml.SelectOpen(this.ExConfigXMLDir, name);
+				if (detail[0] == "0")
 				{
 					this.rbtnWayone.Checked = true;
 					// Checking this radio button raises rbtnFile_CheckedChanged, which clears
 					// OpenFileDir. The path is therefore assigned only after it.
-					this.rbtnFile.Checked = Convert.ToBoolean(array[2]);
-					this.OpenFileDir.Text = array[1];
+					this.rbtnFile.Checked = Convert.ToBoolean(detail[2]);
+					this.OpenFileDir.Text = detail[1];
 					return;
 				}
 				this.rbtnWaytwo.Checked = true;
-				this.OpenHtmlDir.Text = array[1];
+				this.OpenHtmlDir.Text = detail[1];
 			}
 		}
 
@@ -516,20 +515,20 @@ namespace OBTAFEN.MainChildForms
 
 		private void comboOpen_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			string text = string.Empty;
+			string name = string.Empty;
 			if (this.rbtnEdit.Checked && this.m_nopensnum > 0)
 			{
-				text = this.comboOpen.SelectedItem.ToString();
-				string[] array = this._myXml.SelectOpen(this.ExConfigXMLDir, text);
-				if (array[0] == "0")
+				name = this.comboOpen.SelectedItem.ToString();
+				string[] detail = this._myXml.SelectOpen(this.ExConfigXMLDir, name);
+				if (detail[0] == "0")
 				{
 					this.rbtnWayone.Checked = true;
-					this.rbtnFile.Checked = Convert.ToBoolean(array[2]);
-					this.OpenFileDir.Text = array[1];
+					this.rbtnFile.Checked = Convert.ToBoolean(detail[2]);
+					this.OpenFileDir.Text = detail[1];
 					return;
 				}
 				this.rbtnWaytwo.Checked = true;
-				this.OpenHtmlDir.Text = array[1];
+				this.OpenHtmlDir.Text = detail[1];
 			}
 		}
 
@@ -584,10 +583,10 @@ namespace OBTAFEN.MainChildForms
 		public void UpdateCmdData()
 		{
 			this.comboOpen.Items.Remove(this.comboOpen.SelectedItem.ToString());
-			string m_sSeltCogDir = this._mycommandFrm.m_sSeltCogDir;
-			for (int int_ = 0; int_ < this.comboOpen.Items.Count; int_++)
+			string configDir = this._mycommandFrm.m_sSeltCogDir;
+			for (int i = 0; i < this.comboOpen.Items.Count; i++)
 			{
-				this._myXml.modifyCmdData(int_, FrmMain.FrmMy.liCurrentLan[84] + this.comboOpen.Items[int_].ToString(), m_sSeltCogDir, 300);
+				this._myXml.modifyCmdData(i, FrmMain.FrmMy.liCurrentLan[84] + this.comboOpen.Items[i].ToString(), configDir, 300);
 			}
 			this._mycommandFrm.panelCommandName.Controls.Clear();
 			this._mycommandFrm.LoadCmd(this._mycommandFrm.m_sSeltCogDir);
@@ -600,14 +599,14 @@ namespace OBTAFEN.MainChildForms
 		/// </summary>
 		private void DeleteOpen(string deletetext, int index)
 		{
-			string m_sSeltCogDir = this._mycommandFrm.m_sSeltCogDir;
-			this._myXml.ReadKeys(m_sSeltCogDir);
+			string configDir = this._mycommandFrm.m_sSeltCogDir;
+			this._myXml.ReadKeys(configDir);
 			// Only the first 7 key names are checked.
-			for (int int_ = 0; int_ < 7; int_++)
+			for (int i = 0; i < 7; i++)
 			{
-				if (deletetext == this._myXml.liKeyName[int_])
+				if (deletetext == this._myXml.liKeyName[i])
 				{
-					this._mycommandFrm.RestoreInitKey(int_);
+					this._mycommandFrm.RestoreInitKey(i);
 				}
 			}
 			for (int i = 0; i < this._mycommandFrm.commandData.Length; i++)
@@ -618,16 +617,16 @@ namespace OBTAFEN.MainChildForms
 				}
 			}
 			this._mycommandFrm.SaveFile(CmdSaveType.CmdSave);
-			this._myXml.ReadCommands(m_sSeltCogDir);
+			this._myXml.ReadCommands(configDir);
 			for (int j = 0; j < this._myXml.CommandsNum; j++)
 			{
 				if (deletetext == this._myXml.liCommandText[j])
 				{
-					this._myXml.DeleteCommand(m_sSeltCogDir, deletetext);
+					this._myXml.DeleteCommand(configDir, deletetext);
 					this._mycommandFrm.UpdataCommands();
 				}
 			}
-			this._mycommandFrm.LoadKeys(m_sSeltCogDir);
+			this._mycommandFrm.LoadKeys(configDir);
 		}
 
 		private void btnOpen_Click(object sender, EventArgs e)
@@ -668,10 +667,10 @@ namespace OBTAFEN.MainChildForms
 		{
 			// ReadOpens returns the number of entries before this save. A new entry is appended,
 			// so this count is its index. With 3 existing entries, the new one is index 3.
-			int num = this._myXml.ReadOpens(this._mycommandFrm.m_sSeltCogDir);
-			string text = string.Empty;
-			string text2 = string.Empty;
-			string text3 = string.Empty;
+			int newIndex = this._myXml.ReadOpens(this._mycommandFrm.m_sSeltCogDir);
+			string kind = string.Empty;
+			string target = string.Empty;
+			string isFile = string.Empty;
 			// Accepts only one of two cases: create mode with a non-blank name and either path
 			// filled, or edit mode with an entry selected and either path filled. Anything else
 			// falls through to the message at the end.
@@ -686,14 +685,14 @@ namespace OBTAFEN.MainChildForms
 					{
 						if (this.rbtnWayone.Checked)
 						{
-							text = "0";
-							text2 = this.OpenFileDir.Text;
-							text3 = this.rbtnFile.Checked.ToString();
+							kind = "0";
+							target = this.OpenFileDir.Text;
+							isFile = this.rbtnFile.Checked.ToString();
 						}
 						else
 						{
-							string text4 = this.OpenHtmlDir.Text;
-							if (!this._myCommon.IsUrl(text4))
+							string address = this.OpenHtmlDir.Text;
+							if (!this._myCommon.IsUrl(address))
 							{
 								this.setopenMsgBox = new QQMessageBox(FrmMain.FrmMy.liCurrentLan[143], "", QQMessageBoxIcon.Hand, QQMessageBoxButtons.OK);
 								this.setopenMsgBox.ShowDialog();
@@ -701,26 +700,26 @@ namespace OBTAFEN.MainChildForms
 							}
 							if (!this.OpenHtmlDir.Text.StartsWith("http://") && !this.OpenHtmlDir.Text.StartsWith("https://"))
 							{
-								text4 = "http://" + this.OpenHtmlDir.Text;
+								address = "http://" + this.OpenHtmlDir.Text;
 							}
-							text = "1";
-							text2 = text4;
+							kind = "1";
+							target = address;
 							// The third field is stored for web entries too, so every record keeps
 							// the same three-field shape.
-							text3 = this.rbtnFile.Checked.ToString();
+							isFile = this.rbtnFile.Checked.ToString();
 						}
-						string[] array = new string[]
+						string[] detail = new string[]
 						{
-							text,
-							text2,
-							text3
+							kind,
+							target,
+							isFile
 						};
-						this._myXml.WriteOpen(this.ExConfigXMLDir, this.OpenName.Text, array);
-						this._mycommandeditFrm.ReceveExData(2, num);
+						this._myXml.WriteOpen(this.ExConfigXMLDir, this.OpenName.Text, detail);
+						this._mycommandeditFrm.ReceveExData(2, newIndex);
 					}
 					else
 					{
-						string item = this.OpenName.Text;
+						string sameName = this.OpenName.Text;
 						this.setopenMsgBox = new QQMessageBox(FrmMain.FrmMy.liCurrentLan[144], "", QQMessageBoxIcon.Question, QQMessageBoxButtons.OKCancel);
 						this.setopenMsgBox.ShowDialog();
 						if (this.setopenMsgBox.DialogResult == DialogResult.OK)
@@ -729,21 +728,21 @@ namespace OBTAFEN.MainChildForms
 							// entry. The fields are then overwritten with the duplicate's data,
 							// and the combo selection is moved to it.
 							this.rbtnEdit.Checked = true;
-							string[] array2 = this._myXml.SelectOpen(this.ExConfigXMLDir, item);
-							if (array2[0] == "0")
+							string[] stored = this._myXml.SelectOpen(this.ExConfigXMLDir, sameName);
+							if (stored[0] == "0")
 							{
 								this.rbtnWayone.Checked = true;
-								this.rbtnFile.Checked = Convert.ToBoolean(array2[2]);
-								this.OpenFileDir.Text = array2[1];
+								this.rbtnFile.Checked = Convert.ToBoolean(stored[2]);
+								this.OpenFileDir.Text = stored[1];
 							}
 							else
 							{
 								this.rbtnWaytwo.Checked = true;
-								this.OpenHtmlDir.Text = array2[1];
+								this.OpenHtmlDir.Text = stored[1];
 							}
 							for (int i = 0; i < this.comboOpen.Items.Count; i++)
 							{
-								if (item == this.comboOpen.GetItemText(this.comboOpen.Items[i]))
+								if (sameName == this.comboOpen.GetItemText(this.comboOpen.Items[i]))
 								{
 									this.comboOpen.SelectedIndex = i;
 									break;
@@ -761,19 +760,19 @@ namespace OBTAFEN.MainChildForms
 				{
 					// An entry is selected here, because the validation above required
 					// SelectedIndex >= 0 in edit mode.
-					string[] array2 = this._myXml.SelectOpen(this.ExConfigXMLDir, this.comboOpen.SelectedItem.ToString());
-					if (this.OpenFileDir.Text != array2[1] || this.OpenHtmlDir.Text != array2[1] || this.rbtnFile.Checked.ToString() != array2[2])
+					string[] stored = this._myXml.SelectOpen(this.ExConfigXMLDir, this.comboOpen.SelectedItem.ToString());
+					if (this.OpenFileDir.Text != stored[1] || this.OpenHtmlDir.Text != stored[1] || this.rbtnFile.Checked.ToString() != stored[2])
 					{
 						if (this.rbtnWayone.Checked)
 						{
-							text = "0";
-							text2 = this.OpenFileDir.Text;
-							text3 = this.rbtnFile.Checked.ToString();
+							kind = "0";
+							target = this.OpenFileDir.Text;
+							isFile = this.rbtnFile.Checked.ToString();
 						}
 						else
 						{
-							string text4 = this.OpenHtmlDir.Text;
-							if (!this._myCommon.IsUrl(text4))
+							string address = this.OpenHtmlDir.Text;
+							if (!this._myCommon.IsUrl(address))
 							{
 								this.setopenMsgBox = new QQMessageBox(FrmMain.FrmMy.liCurrentLan[143], "", QQMessageBoxIcon.Hand, QQMessageBoxButtons.OK);
 								this.setopenMsgBox.ShowDialog();
@@ -781,19 +780,19 @@ namespace OBTAFEN.MainChildForms
 							}
 							if (!this.OpenHtmlDir.Text.StartsWith("http://") && !this.OpenHtmlDir.Text.StartsWith("https://"))
 							{
-								text4 = "http://" + this.OpenHtmlDir.Text;
+								address = "http://" + this.OpenHtmlDir.Text;
 							}
-							text = "1";
-							text2 = text4;
-							text3 = this.rbtnFile.Checked.ToString();
+							kind = "1";
+							target = address;
+							isFile = this.rbtnFile.Checked.ToString();
 						}
-						string[] array = new string[]
+						string[] detail = new string[]
 						{
-							text,
-							text2,
-							text3
+							kind,
+							target,
+							isFile
 						};
-						this._myXml.EditOpen(this.ExConfigXMLDir, this.comboOpen.SelectedItem.ToString(), array);
+						this._myXml.EditOpen(this.ExConfigXMLDir, this.comboOpen.SelectedItem.ToString(), detail);
 						this._mycommandeditFrm.ReceveExData(2, this.comboOpen.SelectedIndex);
 					}
 					else
