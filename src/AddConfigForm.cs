@@ -27,7 +27,7 @@ namespace OBTAFEN
         private TextEx textBoxConfigName;
         private TextEx textBoxConfigDir;
         public QQMessageBox addconfigMsgBox;
-        private CommandForm i;
+        private CommandForm commandForm;
         private IContainer components = null;
         private XmlRW _myXml = new XmlRW();
         private Common _myCommon = new Common();
@@ -166,8 +166,8 @@ namespace OBTAFEN
         /// </summary>
         private void btnSure_Click(object sender, EventArgs e)
         {
-            bool isNameOverKeypad = true;
-            bool isNameOverShortcuts = true;
+            bool isCurrentConfig = true;
+            bool isNew = true;
             this.m_sConfigName = this.textBoxConfigName.Text;
             // The program is the one the box shows, whether it was chosen or typed; a file that
             // btnOpen_Click rejected never reaches the box.
@@ -194,7 +194,7 @@ namespace OBTAFEN
                     {
                         // The slot index is the current count. With 3 existing profiles, the new
                         // one goes into slot 3.
-                        this._mycommandFrm.AddConfigImg(this.m_nconfigfilesnum, this.m_sConfigName, this.m_sConfigIcon, isNameOverKeypad, isNameOverShortcuts);
+                        this._mycommandFrm.AddConfigImg(this.m_nconfigfilesnum, this.m_sConfigName, this.m_sConfigIcon, isCurrentConfig, isNew);
 
                         this._myXml.WriteMenu(FrmMain.FrmMy.m_sDataBaseFileDir, this.m_sConfigName, this.m_sConfigIcon);
                         // WriteConfigXml reads m_sConfigName, m_sConfigIcon, m_sAppPath and
@@ -391,8 +391,8 @@ namespace OBTAFEN
 
         public CommandForm _mycommandFrm
         {
-            get { return this.i; }
-            set { this.i = value; }
+            get { return this.commandForm; }
+            set { this.commandForm = value; }
         }
 
 

@@ -27,7 +27,7 @@ namespace OBTAFEN
         private string isapp = string.Empty, appName = string.Empty, appPath = string.Empty, islock = string.Empty;
         private int configIndex = 0;
         private bool isUpdate = true;
-        private string Name = string.Empty;
+        private string originalName = string.Empty;
 
         public EditConfigForm()
         {
@@ -97,7 +97,7 @@ namespace OBTAFEN
         {
             // The trimmed original name is captured once at load. btnSure_Click uses it to let a
             // profile keep its own name even though its file already exists.
-            Name = textBoxConfigName.Text.Trim();
+            originalName = textBoxConfigName.Text.Trim();
             SetLanguage();
             BitmapRegion reg = new BitmapRegion();
             // The window region is cut from the AddConfig bitmap. Because the form has no border,
@@ -267,7 +267,7 @@ namespace OBTAFEN
                 isUpdate = false;
 
                 //此时如果与原始配置文件的名子相同，则允许修改
-                if (m_sConfigName == Name)
+                if (m_sConfigName == originalName)
                 {
                     isUpdate = true;
                 }
