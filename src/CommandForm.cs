@@ -2057,7 +2057,7 @@ namespace OBTAFEN
 					}
 					liKeys.Add(m_sSeltCogName);
 					string path = _myCommon.WriteFile(liKeys);
-					_myCommon.OPenIE(path);
+					_myCommon.OpenIE(path);
 				}
 				else
 				{

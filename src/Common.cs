@@ -207,7 +207,7 @@ namespace OBTAFEN
         /// <summary>
         /// Opens an address or a file in the browser.
         /// </summary>
-        public void OPenIE(string target)
+        public void OpenIE(string target)
         {
             Process.Start("iexplore.exe", "\"" + target + "\"");
         }

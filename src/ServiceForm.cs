@@ -82,12 +82,12 @@ namespace OBTAFEN
 
         private void btnHelp_Click(object sender, System.EventArgs e)
         {
-            _myCommon.OPenIE("http://www.vendor.example/support/dm/driver/GKM602R#display");
+            _myCommon.OpenIE("http://www.vendor.example/support/dm/driver/GKM602R#display");
         }
 
         private void btnUpdate_Click(object sender, System.EventArgs e)
         {
-             _myCommon.OPenIE("http://www.vendor.example/support/dm/driver/GKM602R#display");
+             _myCommon.OpenIE("http://www.vendor.example/support/dm/driver/GKM602R#display");
         }
         private void linkEmail_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
         {
@@ -96,7 +96,7 @@ namespace OBTAFEN
 
         private void linkName_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
         {
-            _myCommon.OPenIE("http://help.vendor.example");
+            _myCommon.OpenIE("http://help.vendor.example");
         }
 
         private void ServiceForm_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)

@@ -435,7 +435,7 @@ namespace OBTAFEN
             Update(path, root => Section(root, "Texts").Add(new XElement("Text", new XAttribute("Name", name), new XAttribute("Value", text))));
         }
 
-        public void EditTest(string path, string name, string text)
+        public void EditText(string path, string name, string text)
         {
             Update(path, root =>
             {

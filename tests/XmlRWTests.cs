@@ -61,7 +61,7 @@ namespace OBTAFEN.Tests
             xml.WriteText(profile, "t", Awkward);
             xml.ReadTexts(profile);
             Assert.Equal(Awkward, xml.liTextCommand[0]);
-            xml.EditTest(profile, "t", "new\r\ntext");
+            xml.EditText(profile, "t", "new\r\ntext");
             Assert.Equal("new\r\ntext", xml.SelectText(profile, "t"));
 
             xml.WriteOpen(profile, "web", new[] { "1", "http://www.example.com", "False" });

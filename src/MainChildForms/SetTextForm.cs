@@ -296,7 +296,7 @@ namespace OBTAFEN.MainChildForms
                     {
                         if ((TextCommand.Text != _myXml.SelectText(ExConfigXMLDir, this.comboText.SelectedItem.ToString())))
                         {
-                            _myXml.EditTest(ExConfigXMLDir, this.comboText.SelectedItem.ToString(), TextCommand.Text);
+                            _myXml.EditText(ExConfigXMLDir, this.comboText.SelectedItem.ToString(), TextCommand.Text);
                             _mycommandeditFrm.ReceveExData(1, this.comboText.SelectedIndex);
                         }
                         else
