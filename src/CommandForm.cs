@@ -958,14 +958,14 @@ namespace OBTAFEN
 			string[] keyCodeTypeData = _myXml.liKeyCode.Split(' ');
 			// The code string is kept as the restore point for CancelKeys.
 			_myXml.liKeyResCode = _myXml.liKeyCode;
-			commandTemData[0] = Convert.ToInt32(keyCodeTypeData[2]);
-			commandTemData[1] = Convert.ToInt32(keyCodeTypeData[5]);
-			commandTemData[2] = Convert.ToInt32(keyCodeTypeData[6]);
+			commandTemData[0] = Convert.ToInt32(keyCodeTypeData[(int)KeyPosition.MiddleKey]);
+			commandTemData[1] = Convert.ToInt32(keyCodeTypeData[(int)KeyPosition.KeyG1]);
+			commandTemData[2] = Convert.ToInt32(keyCodeTypeData[(int)KeyPosition.KeyG2]);
 			commandData[0] = commandTemData[0];
 			commandData[1] = commandTemData[1];
 			commandData[2] = commandTemData[2];
-			commandData[3] = Convert.ToInt32(keyCodeTypeData[3]);
-			commandData[4] = Convert.ToInt32(keyCodeTypeData[4]);
+			commandData[3] = Convert.ToInt32(keyCodeTypeData[(int)KeyPosition.RollUp]);
+			commandData[4] = Convert.ToInt32(keyCodeTypeData[(int)KeyPosition.RollDown]);
 			_conKeyVar[(int)KeyVar.Middle] = commandTemData[0];
 			_conKeyVar[(int)KeyVar.G1] = commandTemData[1];
 			_conKeyVar[(int)KeyVar.G2] = commandTemData[2];
@@ -986,14 +986,14 @@ namespace OBTAFEN
 				btnG1.Text = _myXml.liKeyResName[(int)KeyPosition.KeyG1];
 				btnG2.Text = _myXml.liKeyResName[(int)KeyPosition.KeyG2];
 				string[] keyCodeTypeData = _myXml.liKeyResCode.Split(' ');
-				commandTemData[0] = Convert.ToInt32(keyCodeTypeData[2]);
-				commandTemData[1] = Convert.ToInt32(keyCodeTypeData[5]);
-				commandTemData[2] = Convert.ToInt32(keyCodeTypeData[6]);
+				commandTemData[0] = Convert.ToInt32(keyCodeTypeData[(int)KeyPosition.MiddleKey]);
+				commandTemData[1] = Convert.ToInt32(keyCodeTypeData[(int)KeyPosition.KeyG1]);
+				commandTemData[2] = Convert.ToInt32(keyCodeTypeData[(int)KeyPosition.KeyG2]);
 				commandData[0] = commandTemData[0];
 				commandData[1] = commandTemData[1];
 				commandData[2] = commandTemData[2];
-				commandData[3] = Convert.ToInt32(keyCodeTypeData[3]);
-				commandData[4] = Convert.ToInt32(keyCodeTypeData[4]);
+				commandData[3] = Convert.ToInt32(keyCodeTypeData[(int)KeyPosition.RollUp]);
+				commandData[4] = Convert.ToInt32(keyCodeTypeData[(int)KeyPosition.RollDown]);
 				_conKeyVar[(int)KeyVar.Middle] = commandTemData[0];
 				_conKeyVar[(int)KeyVar.G1] = commandTemData[1];
 				_conKeyVar[(int)KeyVar.G2] = commandTemData[2];
@@ -1015,8 +1015,8 @@ namespace OBTAFEN
 		public void LoadSetup(string configfileDir)
 		{
 			_myXml.ReadSetUp(configfileDir);
-			_conKeyVar[(int)KeyVar.Shift] = Convert.ToInt16(_myXml.liSetupDetail[0]);
-			string wheelString = _myXml.liSetupDetail[1];
+			_conKeyVar[(int)KeyVar.Shift] = Convert.ToInt16(_myXml.liSetupDetail[(int)Pvar.Shift]);
+			string wheelString = _myXml.liSetupDetail[(int)Pvar.Wheel];
 			string[] wheelstring = wheelString.Split(' ');
 			// Any nonzero first wheel field is stored as mode 1. The second field is the line
 			// count.
@@ -1026,8 +1026,8 @@ namespace OBTAFEN
 			else
 				FrmMain.FrmMy.wheelvalue = 1;
 			_conKeyVar[(int)KeyVar.Wheel] = Convert.ToInt16(wheelstring[1]);
-			_conKeyVar[(int)KeyVar.Tracking] = Convert.ToInt16(_myXml.liSetupDetail[2]);
-			_conKeyVar[(int)KeyVar.Dbclick] = Convert.ToInt16(_myXml.liSetupDetail[3]);
+			_conKeyVar[(int)KeyVar.Tracking] = Convert.ToInt16(_myXml.liSetupDetail[(int)Pvar.Tracking]);
+			_conKeyVar[(int)KeyVar.Dbclick] = Convert.ToInt16(_myXml.liSetupDetail[(int)Pvar.Dbclick]);
 		}
 		#endregion
 

@@ -31,7 +31,7 @@ namespace OBTAFEN
 				HandleRunningInstance(Instance);
 
 				IntPtr _hWnd = FileIO.FindWindow(null, "GME602R");
-				FileIO.PostMessage(_hWnd, 0x0465, 0x0000, 101);
+				FileIO.PostMessage(_hWnd, MyHID.WM_BUTTON, 0x0000, 101);
 			}
 
 		}
