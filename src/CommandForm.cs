@@ -1269,13 +1269,13 @@ namespace OBTAFEN
 		{
 			byte scanCode = 0;
 			int extenkey = 0;
-			if ((byte)tem <= 90 && (byte)tem >= 65)
+			if (tem <= 90 && tem >= 65)
 			{
-				return (byte)(scanCode = (byte)((byte)tem - (byte)61));
+				return tem - 61;
 			}
 			else
 			{
-				switch ((byte)tem)
+				switch (tem)
 				{
 					case 27:
 						scanCode = 0x29; break;
@@ -1553,7 +1553,7 @@ namespace OBTAFEN
 					// wheelvalue 0 sends a line count.
 					if (FrmMain.FrmMy.wheelvalue == 1)
 					{
-						FileIO.SystemParametersInfo(SPI_SETWHEELSCROLLLINES, (int)-1, 0, SPIF_TELLALL);
+						FileIO.SystemParametersInfo(SPI_SETWHEELSCROLLLINES, -1, 0, SPIF_TELLALL);
 					}
 					else if (FrmMain.FrmMy.wheelvalue == 0)
 					{
@@ -2300,7 +2300,7 @@ namespace OBTAFEN
 			string[] temData = new string[7];
 			// The fallback to the default profile name runs only when both name and path are null.
 			// Empty strings do not trigger it.
-			if ((object)m_sSeltCogName == null && (object)m_sSeltCogDir == null)//配置文件未加载
+			if (m_sSeltCogName == null && m_sSeltCogDir == null)//配置文件未加载
 			{
 				m_sSeltCogName = FrmMain.FrmMy.liCurrentLan[118];
 				m_sSeltCogDir = FrmMain.FrmMy.m_sXmlFolderDir + "\\" + m_sSeltCogName + ".xml";
