@@ -73,7 +73,6 @@ namespace OBTAFEN
         private void AddConfigForm_Load(object sender, EventArgs e)
         {
             this.SetLanguage();
-            new BitmapRegion();
             // The window shape is cut from the current skin bitmap, which is needed because the
             // form has no border.
             BitmapRegion.CreateControlRegion(this, new Bitmap(FrmMain.FrmMy.CurAddConfigImg));
@@ -153,7 +152,6 @@ namespace OBTAFEN
                 }
                 else
                 {
-                    new FileInfo(dialog.FileName);
                     this.textBoxConfigDir.Text = dialog.FileName;
                     this.GetExeIcon();
                 }

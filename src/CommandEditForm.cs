@@ -258,7 +258,6 @@ namespace OBTAFEN
         {
             SetLanguage();
 
-            BitmapRegion b = new BitmapRegion();
             // Shapes the window to the skin bitmap, so the borderless form matches the image
             // outline.
             BitmapRegion.CreateControlRegion(this, new Bitmap(FrmMain.FrmMy.CurCommandEditImg));

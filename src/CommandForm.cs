@@ -1592,8 +1592,7 @@ namespace OBTAFEN
 		{
 			// Each command button's slot comes from how many buttons are already in the panel, so
 			// buttons must be added one at a time, in order, for the grid to stay packed.
-			int Ncount = panelCommandName.Controls.Count;
-			int Cindex = Ncount;
+			int Cindex = panelCommandName.Controls.Count;
 			int positionX = 0;
 			int positionY = 0;
 			// Both branches compute the same value. The layout is 4 columns of 102 px with a 5 px

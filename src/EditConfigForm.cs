@@ -99,7 +99,6 @@ namespace OBTAFEN
             // profile keep its own name even though its file already exists.
             originalName = textBoxConfigName.Text.Trim();
             SetLanguage();
-            BitmapRegion reg = new BitmapRegion();
             // The window region is cut from the AddConfig bitmap. Because the form has no border,
             // this gives it its shaped outline.
             using (Bitmap skin = Resources.AddConfig)
@@ -236,7 +235,6 @@ namespace OBTAFEN
                 }
                 else
                 {
-                    FileInfo currentFile = new FileInfo(fileDialog.FileName);
                     textBoxConfigDir.Text = fileDialog.FileName;    //将新的程序路径重新赋值并显示在程序界面中
                     GetExeIcon();
                 }

@@ -41,12 +41,8 @@ namespace OBTAFEN
 			{
 				Process current = Process.GetCurrentProcess();
 				Process[] processes = Process.GetProcessesByName(current.ProcessName);
-				Process proc;
-
-				foreach (Process currentProc in processes)
+				foreach (Process proc in processes)
 				{
-					proc = currentProc;
-
 					if (proc.Id != current.Id)
 					{
 						// Location may use forward slashes; normalising to backslashes lets it

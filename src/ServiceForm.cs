@@ -73,7 +73,6 @@ namespace OBTAFEN
 
         private void MainBitmapRegion()
         {
-            BitmapRegion br = new BitmapRegion();
             // A copy of each bitmap is handed over, so the shared image kept by FrmMain.FrmMy is
             // not the object the region is built from.
             BitmapRegion.CreateControlRegion(btnUpdate, new Bitmap(FrmMain.FrmMy.CurUpdataBtn));

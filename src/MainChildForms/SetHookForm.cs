@@ -111,7 +111,6 @@ namespace OBTAFEN.MainChildForms
         {
             this.txtList.ReadOnly = true;
             SetLanguage();
-            BitmapRegion bitRgn =new BitmapRegion();
             BitmapRegion.CreateControlRegion(this,new Bitmap(FrmMain.FrmMy.CurHookFormImg));
             // _mycommandFrm must be set before the form loads, because its config path is read
             // here.
@@ -148,8 +147,7 @@ namespace OBTAFEN.MainChildForms
                     // to 0 may already have loaded it through the change handler.
                     if (this.txtList.TextLength <= 0)
                     {
-                        string keytemp = string.Empty;
-                        keytemp = this.comboHook.SelectedItem.ToString();
+                        string keytemp = this.comboHook.SelectedItem.ToString();
                         // A saved macro is stored space-separated and shown one entry per line.
                         string[] strKeyValue = _myXml.SelectHook(ExConfigXMLDir,keytemp).Split(' ');
                         for (int i = 0; i < strKeyValue.Length; i++)

@@ -434,7 +434,6 @@ namespace OBTAFEN.MainChildForms
 		private void SetOpenForm_Load(object sender, EventArgs e)
 		{
 			this.SetLanguage();
-			BitmapRegion bitmapRegion = new BitmapRegion();
 			// Cuts the window shape from the current skin bitmap, because the form has no border
 			// of its own.
 			BitmapRegion.CreateControlRegion(this, new Bitmap(FrmMain.FrmMy.CurSetOpenFormImg));

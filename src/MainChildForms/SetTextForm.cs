@@ -78,7 +78,6 @@ namespace OBTAFEN.MainChildForms
         private void SetTextForm_Load(object sender, EventArgs e)
         {
             SetLanguage();
-            BitmapRegion bitmapr = new BitmapRegion();
             using (Bitmap skin = global::OBTAFEN.Properties.Resources.HookForm)
                 BitmapRegion.CreateControlRegion(this, new Bitmap(skin));
 
@@ -138,8 +137,7 @@ namespace OBTAFEN.MainChildForms
                 if (m_ntextsnum > 0)
                 {
                     this.comboText.SelectedIndex = 0;
-                    string strselt = string.Empty;
-                    strselt = this.comboText.SelectedItem.ToString();
+                    string strselt = this.comboText.SelectedItem.ToString();
                     TextCommand.Text = _myXml.SelectText(ExConfigXMLDir, strselt);
                 }
             }
