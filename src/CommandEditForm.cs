@@ -140,45 +140,36 @@ namespace OBTAFEN
 
             // The three file-backed lists are cleared first, so calling this again does not
             // duplicate entries.
-            if (true)
+            comboHook.Items.Clear();
+            _myXml.ReadHooks(ExConfigXMLDir);
+            hooksnum = _myXml.HooksNum;
+            // With a zero count the combo stays empty and no item can be selected.
+            if (hooksnum > 0)
             {
-                comboHook.Items.Clear();
-                _myXml.ReadHooks(ExConfigXMLDir);
-                hooksnum = _myXml.HooksNum;
-                // With a zero count the combo stays empty and no item can be selected.
-                if (hooksnum > 0)
+                for (int i = 0; i < hooksnum; i++)
                 {
-                    for (int i = 0; i < hooksnum; i++)
-                    {
-                        comboHook.Items.Add(_myXml.liHookName[i]);
-                    }
+                    comboHook.Items.Add(_myXml.liHookName[i]);
                 }
             }
 
-            if (true)
+            comboText.Items.Clear();
+            _myXml.ReadTexts(ExConfigXMLDir);
+            textsnum = _myXml.TextsNum;
+            if (textsnum > 0)
             {
-                comboText.Items.Clear();
-                _myXml.ReadTexts(ExConfigXMLDir);
-                textsnum = _myXml.TextsNum;
-                if (textsnum > 0)
+                for (int i = 0; i < textsnum; i++)
                 {
-                    for (int i = 0; i < textsnum; i++)
-                    {
-                        comboText.Items.Add(_myXml.liTextName[i]);
-                    }
+                    comboText.Items.Add(_myXml.liTextName[i]);
                 }
             }
-            if (true)
+            comboOpen.Items.Clear();
+            _myXml.ReadOpens(ExConfigXMLDir);
+            opensnum = _myXml.OpensNum;
+            if (opensnum > 0)
             {
-                comboOpen.Items.Clear();
-                _myXml.ReadOpens(ExConfigXMLDir);
-                opensnum = _myXml.OpensNum;
-                if (opensnum > 0)
+                for (int i = 0; i < opensnum; i++)
                 {
-                    for (int i = 0; i < opensnum; i++)
-                    {
-                        comboOpen.Items.Add(_myXml.liOpenName[i]);
-                    }
+                    comboOpen.Items.Add(_myXml.liOpenName[i]);
                 }
             }
             #endregion
