@@ -319,7 +319,7 @@ namespace OBTAFEN
         private void btnSure_Click(object sender, EventArgs e)
         {
             // Holds the result of the add or edit call on the command form.
-            bool bTag=false;
+            bool bSaved=false;
             #region 确定事件
             SaveData();
             switch (m_naddcommandmode)
@@ -335,8 +335,8 @@ namespace OBTAFEN
                     {
                         // A false result returns early, so the dialog stays open and the save
                         // after the switch is skipped.
-                        bTag = _mycommandFrm.addCommand(data, _seleName);
-                        if (bTag)
+                        bSaved = _mycommandFrm.addCommand(data, _seleName);
+                        if (bSaved)
                         {
                             Close();
                         }
@@ -348,8 +348,8 @@ namespace OBTAFEN
                     break;
                 case 2:
                     {
-                        bTag = _mycommandFrm.editCommand(data, _seleName);
-                        if (bTag)
+                        bSaved = _mycommandFrm.editCommand(data, _seleName);
+                        if (bSaved)
                         {
                             Close();
                         }
@@ -361,8 +361,8 @@ namespace OBTAFEN
                     break;
                 case 3:
                     {
-                        bTag = _mycommandFrm.addCommand(data, _seleName);
-                        if (bTag)
+                        bSaved = _mycommandFrm.addCommand(data, _seleName);
+                        if (bSaved)
                         {
                             Close();
                         }

@@ -217,11 +217,11 @@ namespace OBTAFEN.MainChildForms
         /// </summary>
         public void UpdateCmdData(ComboBox cb)
         {
-          string s = this._mycommandFrm.m_sSeltCogDir;
+          string configDir = this._mycommandFrm.m_sSeltCogDir;
            comboHook.Items.Remove(comboHook.SelectedItem.ToString());
           for (int i = 0; i < cb.Items.Count; i++)
           {           
-             _myXml.modifyCmdData(i, FrmMain.FrmMy.liCurrentLan[82] + cb.Items[i].ToString(), s, 100);
+             _myXml.modifyCmdData(i, FrmMain.FrmMy.liCurrentLan[82] + cb.Items[i].ToString(), configDir, 100);
           }
            _mycommandFrm.panelCommandName.Controls.Clear();            
            _mycommandFrm.LoadCmd(_mycommandFrm.m_sSeltCogDir);
@@ -233,8 +233,8 @@ namespace OBTAFEN.MainChildForms
         /// </summary>
         private void DeleteHook(string deletehook,int index)
         {
-            string s = _mycommandFrm.m_sSeltCogDir;
-            _myXml.ReadKeys(s);
+            string configDir = _mycommandFrm.m_sSeltCogDir;
+            _myXml.ReadKeys(configDir);
             for (int j = 0; j < _myXml.liKeyName.Count; j++)
             {
                 if (deletehook == _myXml.liKeyName[j])
@@ -253,15 +253,15 @@ namespace OBTAFEN.MainChildForms
             }
             _mycommandFrm.SaveFile(CmdSaveType.CmdSave);     
            
-            _myXml.ReadCommands(s);
+            _myXml.ReadCommands(configDir);
             for (int i = 0; i < _myXml.CommandsNum; i++)
             {               
                 if (deletehook == _myXml.liCommandText[i])
                 {                    
-                    _myXml.DeleteCommand(s,deletehook);
+                    _myXml.DeleteCommand(configDir,deletehook);
                 }                   
             }
-            _mycommandFrm.LoadKeys(s);            
+            _mycommandFrm.LoadKeys(configDir);            
         }
         //开始按键
         private void btnStartStop_Click(object sender, EventArgs e)
