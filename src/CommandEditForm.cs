@@ -543,12 +543,12 @@ namespace OBTAFEN
                             }
                             comboHook.SelectedIndex = selectindex;
                         }
-                        else
+                        if (selectindex == -1)
                         {
-                            // RestoreSelectedKey supplies the code to fall back to.
-                            // InitSelectIndex then shows it using the already-reloaded lists.
-                            data = _mycommandFrm.RestoreSelectedKey(keyTag);
-                            _mycommandFrm.SaveFile(CmdSaveType.CmdSave);
+                            // After a delete, or a close with none left, the button's current
+                            // code is shown again in the reloaded lists, so OK saves it unless
+                            // the user picks another entry.
+                            data = _mycommandFrm.commandData[keyTag];
                             InitSelectIndex();
                         }
                     }
@@ -567,10 +567,9 @@ namespace OBTAFEN
                             }
                             comboText.SelectedIndex = selectindex;
                         }
-                        else
+                        if (selectindex == -1)
                         {
-                            data = _mycommandFrm.RestoreSelectedKey(keyTag);
-                            _mycommandFrm.SaveFile(CmdSaveType.CmdSave);
+                            data = _mycommandFrm.commandData[keyTag];
                             InitSelectIndex();
                         }
                     }
@@ -589,10 +588,9 @@ namespace OBTAFEN
                             }
                             comboOpen.SelectedIndex = selectindex;
                         }
-                        else
+                        if (selectindex == -1)
                         {
-                            data = _mycommandFrm.RestoreSelectedKey(keyTag);
-                            _mycommandFrm.SaveFile(CmdSaveType.CmdSave);
+                            data = _mycommandFrm.commandData[keyTag];
                             InitSelectIndex();
                         }
                     }

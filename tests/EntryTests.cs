@@ -207,6 +207,10 @@ namespace OBTAFEN.Tests
         public void ShortcutsOpenFilesFoldersAndAddressesAndAreRenumberedAfterADelete()
         {
             string profile = cmd.m_sSeltCogDir;
+            Bind(0, 63, lan[61]);
+            Harness.Click(Open(new SetOpenForm()), "btnClose_Click");
+            xml.ReadKeys(profile);
+            Assert.Equal(new[] { "63", "0 1 63 6 7 4 5" }, new[] { cmd.commandData[0].ToString(), xml.liKeyCode });
             SetOpenForm open = Open(new SetOpenForm());
             Harness.Field<TextEx>(open, "OpenName").Text = "file";
             Harness.Field<TextEx>(open, "OpenFileDir").Text = "/usr/bin/env";
