@@ -189,10 +189,19 @@ namespace OBTAFEN.Tests
             Harness.Click(text, "btnSure_Click");
             Assert.Equal("changed", xml.SelectText(profile, "c"));
 
-            text = Open(new SetTextForm());
-            Harness.Field<QQRadioButton>(text, "rbtnEdit").Checked = true;
-            Harness.Field<MyComboBox>(text, "comboText").SelectedIndex = 0;
-            Harness.Click(text, "btnDelete_Click");
+            Harness.Answer<SetTextForm>(t =>
+            {
+                Harness.Field<QQRadioButton>(t, "rbtnEdit").Checked = true;
+                Harness.Field<MyComboBox>(t, "comboText").SelectedIndex = 0;
+                Harness.Click(t, "btnDelete_Click");
+                Harness.Click(t, "btnClose_Click");
+            });
+            Harness.Answer<CommandEditForm>(f =>
+            {
+                Harness.Call(f, "MoreBtn_Click", Harness.Field<object>(f, "TextBtn"), System.EventArgs.Empty);
+                Harness.Click(f, "btnSure_Click");
+            });
+            Harness.Call(cmd, "btnCommon_MouseDown", Harness.Field<ImageButton>(cmd, "btnG2"), ProfileTests.Left);
             xml.ReadTexts(profile);
             Assert.Equal(new[] { "b", "c" }, xml.liTextName);
             Assert.Equal(new[] { 300, 200 }, new[] { cmd.commandData[1], cmd.commandData[2] });

@@ -558,13 +558,14 @@ namespace OBTAFEN.MainChildForms
 			this.rbtnWayone.Checked = true;
 			// Reloads the list from the file so that m_nopensnum matches what remains.
 			this.InitOpensList();
+			// The edit form reloads its list and is told there is no selection (-1).
+			this._mycommandeditFrm.ReceveExData(2, -1);
 			if (this.m_nopensnum != 0)
 			{
 				return;
 			}
-			// The last entry is gone. The edit form is told there is no selection (-1), and the
-			// dialog closes unless the user chooses OK to stay and create a new one.
-			this._mycommandeditFrm.ReceveExData(2, -1);
+			// The last entry is gone: the dialog closes unless the user chooses OK to stay and
+			// create a new one.
 			this.setopenMsgBox = new QQMessageBox(FrmMain.FrmMy.liCurrentLan[142], "", QQMessageBoxIcon.Question, QQMessageBoxButtons.OKCancel);
 			this.setopenMsgBox.ShowDialog();
 			if (this.setopenMsgBox.DialogResult == DialogResult.OK)

@@ -171,10 +171,9 @@ namespace OBTAFEN.MainChildForms
                     UpdateCmdData();
                     TextCommand.Text = string.Empty;
                     InitTextsList();
+                    _mycommandeditFrm.ReceveExData(1, -1); //flag 
                     if (m_ntextsnum == 0)
                     {
-                        _mycommandeditFrm.ReceveExData(1, -1); //flag 
-
                         settextMsgBox = new QQMessageBox(FrmMain.FrmMy.liCurrentLan[145], "", QQMessageBoxIcon.Question, QQMessageBoxButtons.OKCancel);
                         settextMsgBox.ShowDialog();
                         if (settextMsgBox.DialogResult == DialogResult.OK)
