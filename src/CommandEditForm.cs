@@ -543,14 +543,6 @@ namespace OBTAFEN
                             }
                             comboHook.SelectedIndex = selectindex;
                         }
-                        if (selectindex == -1)
-                        {
-                            // After a delete, or a close with none left, the button's current
-                            // code is shown again in the reloaded lists, so OK saves it unless
-                            // the user picks another entry.
-                            data = _mycommandFrm.commandData[keyTag];
-                            InitSelectIndex();
-                        }
                     }
                     break;
                 //text
@@ -566,11 +558,6 @@ namespace OBTAFEN
                                 comboText.Items.Add(_myXml.liTextName[i]);
                             }
                             comboText.SelectedIndex = selectindex;
-                        }
-                        if (selectindex == -1)
-                        {
-                            data = _mycommandFrm.commandData[keyTag];
-                            InitSelectIndex();
                         }
                     }
                     break;
@@ -588,13 +575,15 @@ namespace OBTAFEN
                             }
                             comboOpen.SelectedIndex = selectindex;
                         }
-                        if (selectindex == -1)
-                        {
-                            data = _mycommandFrm.commandData[keyTag];
-                            InitSelectIndex();
-                        }
                     }
                     break;
+            }
+            if (selectindex == -1)
+            {
+                // After a delete, or a close with none left, the button's current code is shown
+                // again in the reloaded lists, so OK saves it unless the user picks another entry.
+                data = _mycommandFrm.commandData[keyTag];
+                InitSelectIndex();
             }
         }
 
